@@ -407,5 +407,73 @@ namespace System.Drawing.OCR
                 return stepMatches.Select(t => t.Template.Value).ToList();
             }
         }
+
+        /// <summary>
+        /// Copy the bitmap to a new one of the same size in the given pixel format
+        /// </summary>
+        /// <param name="bitmap"></param>
+        /// <param name="format"></param>
+        /// <returns></returns>
+        public static Bitmap Reformat(this Bitmap bitmap, PixelFormat format)
+        {
+            Bitmap reformattedBitmap = new Bitmap(bitmap.Width, bitmap.Height, format);
+
+            using (Graphics graphics = Graphics.FromImage(reformattedBitmap))
+            {
+                graphics.DrawImage(bitmap, reformattedBitmap.GetBounds(), bitmap.GetBounds(), GraphicsUnit.Pixel);
+            }
+
+            return reformattedBitmap;
+        }
+
+        /// <summary>
+        /// New 24bpp bitmap, black (0, 0, 0) where a pixel is darker than the threshold and white
+        /// (255, 255, 255) elsewhere
+        /// </summary>
+        /// <param name="bitmap"></param>
+        /// <param name="threshold">binarization threshold (0 - 255)</param>
+        /// <returns></returns>
+        public static unsafe Bitmap Binarizate(this Bitmap bitmap, byte threshold)
+        {
+            Bitmap binarizedBitmap = bitmap.Reformat(PixelFormat.Format24bppRgb);
+            BitmapData bitmapData = binarizedBitmap.LockBits(binarizedBitmap.GetBounds(), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
+            byte* bitmapPtr = (byte*)bitmapData.Scan0;
+
+            for (int y = 0; y < bitmapData.Height; y++)
+            {
+                for (int x = 0; x < bitmapData.Width; x++)
+                {
+                    int index = y * bitmapData.Stride + x * 3;
+
+                    // The brightness of a pixel is the mean of its three channels.
+                    byte value = (bitmapPtr[index] + bitmapPtr[index + 1] + bitmapPtr[index + 2]) / 3 < threshold ? (byte)0 : (byte)255;
+
+                    bitmapPtr[index] = bitmapPtr[index + 1] = bitmapPtr[index + 2] = value;
+                }
+            }
+
+            binarizedBitmap.UnlockBits(bitmapData);
+            return binarizedBitmap;
+        }
+
+        /// <summary>
+        /// Bounds of the whole bitmap
+        /// </summary>
+        /// <param name="bitmap"></param>
+        /// <returns></returns>
+        public static Rectangle GetBounds(this Bitmap bitmap)
+        {
+            return new Rectangle(0, 0, bitmap.Width, bitmap.Height);
+        }
+
+        /// <summary>
+        /// Smallest rectangle that holds every point
+        /// </summary>
+        /// <param name="points"></param>
+        /// <returns></returns>
+        public static Rectangle GetBounds(this IEnumerable<Point> points)
+        {
+            return Rectangle.FromLTRB(points.Min(t => t.X), points.Min(t => t.Y), points.Max(t => t.X) + 1, points.Max(t => t.Y) + 1);
+        }
     }
 }

@@ -48,8 +48,9 @@ namespace System.Drawing.OCR
             this.Accuracy = accuracy;
             this.Points = points;
             // Floor means at most this many template points may fail; e.g. 40 points at accuracy
-            // 0.9 gives floor(4.0) = 4, and accuracy 1 gives 0.
-            MissablePointsCount = (int)Math.Floor(points.Count * (1 - accuracy));
+            // 0.9 gives floor(4.0) = 4, and accuracy 1 gives 0. The accuracy is taken as decimal,
+            // so 1 - 0.9 is exactly 0.1 and not 0.0999... as a double.
+            MissablePointsCount = (int)Math.Floor(points.Count * (1 - (decimal)accuracy));
         }
 
         /// <summary>
