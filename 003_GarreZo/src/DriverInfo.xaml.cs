@@ -31,6 +31,17 @@ namespace GarreZo
             WindowStartupLocation = WindowStartupLocation.CenterOwner;
         }
 
+        public DriverInfo(GarreZo.AppCode.Models.DriverInfoModel model) : this()
+        {
+            hname = model.Heading;
+            Device = model.SubHeading;
+            driverversion = model.OldVersion;
+            Devicedate = model.OldDate;
+            publisher = model.OldPublisher;
+            Currentversion = model.NewVersion;
+            Currentdates = model.NewDate;
+        }
+
         private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             this.DragMove();

@@ -307,6 +307,11 @@ namespace GarreZo
             btnyourtrial.Source = new BitmapImage(new Uri("pack://application:,,,/Images/update.png"));
 
         }
+
+        public void GoToHome()
+        {
+            grdHome_MouseLeftButtonDown(grdHome, null);
+        }
         #endregion
 
         #region update menu click
@@ -341,8 +346,18 @@ namespace GarreZo
                 }
             }
         }
+
+        public void GoToUpdater()
+        {
+            update_MouseLeftButtonDown(update, null);
+        }
         #endregion
         #region Settings menu click
+        private void backsettings_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            GoToHome();
+        }
+
         private void Tools_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             home.Visibility = Visibility.Hidden;
@@ -373,6 +388,13 @@ namespace GarreZo
         private void close_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             Environment.Exit(0);
+        }
+        #endregion
+
+        #region Window Drag
+        private void main_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            this.DragMove();
         }
         #endregion
 
@@ -493,6 +515,11 @@ namespace GarreZo
         private void lanbevik_Click(object sender, RoutedEventArgs e)
         {
             Process.Start("https://www.lanbevik.com/");
+        }
+
+        private void buyonline_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            lanbevik_Click(sender, e);
         }
         #endregion
         #region EndUser Agreement

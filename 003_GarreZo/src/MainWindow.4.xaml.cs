@@ -111,6 +111,31 @@ namespace GarreZo
                 cmbDayspecific.IsEnabled = false;
             }
         }
+
+        private void rdbspecificmonth_Checked(object sender, RoutedEventArgs e)
+        {
+            if (rdbspecificmonth.IsChecked == true)
+            {
+                cmbweekspecific.Text = "00";
+                cmbweekspecific.IsEnabled = true;
+                cmbDayspecific.IsEnabled = false;
+                paintmonths(0);
+            }
+        }
+
+        /// <summary>
+        /// Paints the tile of the given month (1 - 12) apart and every other month tile grey-blue;
+        /// 0 paints them all grey-blue.
+        /// </summary>
+        protected void paintmonths(int month)
+        {
+            System.Windows.Media.BrushConverter bc = new System.Windows.Media.BrushConverter();
+            TextBlock[] months = { txtmon1, txtmon2, txtmon3, txtmon4, txtmon5, txtmon6, txtmon7, txtmon8, txtmon9, txtmon10, txtmon11, txtmon12 };
+            for (int i = 0; i < months.Length; i++)
+            {
+                months[i].Background = (System.Windows.Media.Brush)bc.ConvertFrom(i + 1 == month ? "#4495f2" : "#7d90aa");
+            }
+        }
         #region ClearCalender
         /// <summary>
         /// Method to clear all background colours in calender

@@ -6,7 +6,6 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using Footb;
 using System.Windows.Threading;
 using System.Management;
 
@@ -1200,5 +1199,11 @@ namespace GarreZo
             }
         }
         #endregion
+
+        private void cmbweekspecific_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            string[] prop = cmbweekspecific.SelectedValue.ToString().Split(':');
+            paintmonths(Convert.ToInt32(prop[1].ToString()));
+        }
     }
 }

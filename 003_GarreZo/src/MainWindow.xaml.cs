@@ -110,6 +110,51 @@ namespace GarreZo
 
         }
 
+        /// <summary>
+        /// Saves the schedule that schedulesetting() reads: Date is the next date, from today on,
+        /// that falls on the chosen day of a month or on the first day of the chosen month.
+        /// </summary>
+        private void Button_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                // Item 0 is "00", so a chosen item's index is its day or month number.
+                int day = rdbDayspecific.IsChecked == true ? cmbDayspecific.SelectedIndex : 0;
+                int month = rdbspecificmonth.IsChecked == true ? cmbweekspecific.SelectedIndex : 0;
+                string next = "";
+                if (day > 0 || month > 0)
+                {
+                    DateTime date = DateTime.Today;
+                    while (day > 0 ? date.Day != day : date.Day != 1 || date.Month != month)
+                    {
+                        date = date.AddDays(1);
+                    }
+                    next = date.ToString("MM/dd/yyyy");
+                }
+
+                string filepath = (AppDomain.CurrentDomain.BaseDirectory + "Scheduling.xml");
+                XmlDocument doc = new XmlDocument();
+                doc.XmlResolver = null;
+                doc.Load(filepath);
+                foreach (XmlElement element in doc.SelectNodes("Record/Code"))
+                {
+                    element.SelectSingleNode("ScheduleEnable").InnerText = next == "" ? "0" : "1";
+                    element.SelectSingleNode("Scheduletype").InnerText = day > 0 ? "Day" : month > 0 ? "Month" : "";
+                    element.SelectSingleNode("currentdate").InnerText = DateTime.Now.ToString("MM/dd/yyyy");
+                    element.SelectSingleNode("Time").InnerText = DateTime.Now.ToString("HH:mm:ss tt");
+                    element.SelectSingleNode("StartingDate").InnerText = DateTime.Now.ToString("MM/dd/yyyy");
+                    element.SelectSingleNode("RunTask").InnerText = "Scan";
+                    element.SelectSingleNode("Date").InnerText = next;
+                }
+                doc.Save(filepath);
+                Message.ShowBox("setting");
+            }
+            catch (Exception ex)
+            {
+                ErrorDesc(ex);
+            }
+        }
+
         private void Rightupdates_Click(object sender, RoutedEventArgs e)
         {
             if (dtss.Rows.Count > 0)

@@ -12,7 +12,7 @@ using System.Windows.Media.Animation;
 using HtmlAgilityPack;
 using Newtonsoft.Json.Linq;
 using GarreZo.AppCode;
-using GarreZo.AppCode.Models;
+using static GarreZo.AppCode.Models;
 using System.Management;
 using Newtonsoft.Json;
 using System.Media;
