@@ -79,7 +79,7 @@ namespace GarreZo
 
 
                                             string fileName1 = AppDomain.CurrentDomain.BaseDirectory + "Drivers\\" + Zipnames;
-                                            string extractPath = AppDomain.CurrentDomain.BaseDirectory + "Drivers \\Download\\" + "";
+                                            string extractPath = AppDomain.CurrentDomain.BaseDirectory + "Drivers\\Download\\" + "";
                                             DirectoryInfo Dinfo = new DirectoryInfo(extractPath);
 
 
@@ -217,7 +217,7 @@ namespace GarreZo
 
 
                                                 string fileName2 = AppDomain.CurrentDomain.BaseDirectory + "Drivers\\" + Zipnames;
-                                                string extractPath1 = AppDomain.CurrentDomain.BaseDirectory + "Drivers \\Download\\" + "";
+                                                string extractPath1 = AppDomain.CurrentDomain.BaseDirectory + "Drivers\\Download\\" + "";
                                                 DirectoryInfo Dinfo1 = new DirectoryInfo(extractPath1);
 
 

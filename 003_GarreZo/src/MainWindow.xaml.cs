@@ -423,7 +423,7 @@ namespace GarreZo
                                     {
 
                                         string siri = (AppDomain.CurrentDomain.BaseDirectory + "Drivers\\" + Zipname);
-                                        string s = (AppDomain.CurrentDomain.BaseDirectory + "Drivers \\Download\\");
+                                        string s = (AppDomain.CurrentDomain.BaseDirectory + "Drivers\\Download\\");
                                         DirectoryInfo d = new DirectoryInfo(s);
                                         string[] dirs = System.IO.Directory.GetDirectories(s);
                                         foreach (string userpath in dirs)
@@ -514,7 +514,7 @@ namespace GarreZo
 
                                         doc1.Save(Configpath1);
 
-                                        DataRow dr = dts.Rows[rid];
+                                        DataRow dr = dts.Rows[i];
                                         if (dr[0].ToString() == sid)
                                         {
                                             dr[0] = String.Empty;
@@ -529,7 +529,7 @@ namespace GarreZo
                                         if (IsReg == 1)
                                         {
                                             string siri = (AppDomain.CurrentDomain.BaseDirectory + "Drivers\\" + Zipname);
-                                            string s = (AppDomain.CurrentDomain.BaseDirectory + "Drivers \\Download\\");
+                                            string s = (AppDomain.CurrentDomain.BaseDirectory + "Drivers\\Download\\");
                                             DirectoryInfo d = new DirectoryInfo(s);
                                             string[] dirs = System.IO.Directory.GetDirectories(s);
                                             foreach (string userpath in dirs)
@@ -605,7 +605,7 @@ namespace GarreZo
 
                                             doc1.Save(Configpath1);
 
-                                            DataRow dr = dts.Rows[rid];
+                                            DataRow dr = dts.Rows[i];
                                             if (dr[0].ToString() == sid)
                                             {
                                                 dr[0] = String.Empty;
