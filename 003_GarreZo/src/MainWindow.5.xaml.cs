@@ -1203,7 +1203,7 @@ namespace GarreZo
         private void cmbweekspecific_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             string[] prop = cmbweekspecific.SelectedValue.ToString().Split(':');
-            paintmonths(Convert.ToInt32(prop[1].ToString()));
+            paintmonths(Convert.ToInt32(prop[1]));
         }
     }
 }
