@@ -478,6 +478,7 @@ namespace GarreZo
                 if (count == 50)
                 {
                     dpTimer.Stop();
+                    filelistdata();
 
                     string path = AppDomain.CurrentDomain.BaseDirectory + "Drivers\\Upgradexmlinfo.xml";
 
@@ -925,6 +926,64 @@ namespace GarreZo
         {
             string output = System.Text.RegularExpressions.Regex.Replace(input, @"[^0-9a-zA-Z]+", "").Trim();
             return output;
+        }
+        protected void filelistdata()
+        {
+            try
+            {
+                string path = AppDomain.CurrentDomain.BaseDirectory + "Dirfile\\filelist.xml";
+                XmlDocument doc = new XmlDocument();
+                doc.Load(path);
+                doc.DocumentElement.RemoveAll();
+                string Currentdate = "Current Date: " + DateTime.Now.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+                ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_PnPSignedDriver");
+                foreach (ManagementObject item in searcher.Get())
+                {
+                    string name = "";
+                    string ClassGuid = Convert.ToString(item["ClassGuid"]);
+                    if (ClassGuid != "")
+                    {
+                        using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\Control\\Class\\" + ClassGuid))
+                        {
+                            if (key != null)
+                            {
+                                name = Convert.ToString(key.GetValue(""));
+                            }
+                        }
+                    }
+                    // WMI datetime: yyyyMMddHHmmss.ffffff+UUU
+                    string DriverDate = Convert.ToString(item["DriverDate"]);
+                    if (DriverDate != "")
+                    {
+                        DriverDate = DateTime.ParseExact(DriverDate.Substring(0, 8), "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture).ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+                    }
+                    string[,] children = {
+                        { "name", name },
+                        { "Device", Convert.ToString(item["DeviceName"]) },
+                        { "Deviceid", Convert.ToString(item["DeviceID"]) },
+                        { "DriveDate", "Driver Date: " + DriverDate },
+                        { "DriverVersions", Convert.ToString(item["DriverVersion"]) },
+                        { "Currentdate", Currentdate },
+                        { "status", "0" },
+                        { "CompatID", Convert.ToString(item["CompatID"]) },
+                        { "DriverProvidername", Convert.ToString(item["DriverProviderName"]) },
+                        { "InfName", Convert.ToString(item["InfName"]) }
+                    };
+                    XmlNode code = doc.CreateElement("Code");
+                    for (int j = 0; j < children.GetLength(0); j++)
+                    {
+                        XmlNode child = doc.CreateElement(children[j, 0]);
+                        child.InnerText = children[j, 1];
+                        code.AppendChild(child);
+                    }
+                    doc.DocumentElement.AppendChild(code);
+                }
+                doc.Save(path);
+            }
+            catch (Exception ex)
+            {
+                ErrorDesc(ex);
+            }
         }
         protected void scandriver()
         {
