@@ -79,9 +79,9 @@ namespace System.Drawing.OCR
                         var newHeigth = bottom - top + 1;
                         Rectangle subsetBounds = new Rectangle(left, top, newWidth, newHeigth);
 
-                        // Bounds are relative to the binarized image; the clone is taken before
-                        // the bitmap is unlocked.
-                        result.Add(subsetBounds, binarizedBitmap.Clone(subsetBounds, PixelFormat.Format24bppRgb));
+                        // Bounds are relative to the binarized image; the piece is cloned once
+                        // the bitmap is unlocked, as a locked bitmap can't be cloned.
+                        result.Add(subsetBounds, null);
 
                         // Resetting the box starts the next piece empty.
                         left = top = int.MaxValue;
@@ -90,6 +90,10 @@ namespace System.Drawing.OCR
                 }
 
                 binarizedBitmap.UnlockBits(bitmapData);
+                foreach (Rectangle bounds in result.Keys.ToList())
+                {
+                    result[bounds] = binarizedBitmap.Clone(bounds, PixelFormat.Format24bppRgb);
+                }
                 return result;
             }
         }
