@@ -1,5 +1,6 @@
 using Microsoft.Win32;
 using System;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Windows;
 using System.Windows.Input;
@@ -75,7 +76,7 @@ namespace updatepanels
             {
                 updateversion();
             }
-            string url = "http://downloads.example/garrezo.zip";
+            string url = "https://downloads.example/garrezo.zip";
             // GET A FILE
             string fileName = "garrezo.zip";
             //RUN .EXE AFTER DOWNLOAD
@@ -91,7 +92,7 @@ namespace updatepanels
             }
             using (WebClient webClient = new WebClient())
             {
-                webClient.DownloadFile("http://downloads.example/garrezo.zip", p);
+                webClient.DownloadFile("https://downloads.example/garrezo.zip", p);
             }
             DirectoryInfo dinfo = new DirectoryInfo(currentpath);
             string[] Drectories = Directory.GetDirectories(currentpath + "Updates\\");
@@ -103,16 +104,6 @@ namespace updatepanels
 
                 Directory.Delete(strDr, true);
 
-            }
-            //forDelete Files
-            FileInfo[] Rfiles = dinfo.GetFiles();
-            foreach (FileInfo file in Rfiles)
-            {
-                if(file.Name.Trim() != "updatepanels.exe" && file.Name.Trim() != "updatepanels.exe.config" && file.Name.Trim() != "updatepanels.pdb" && file.Name.Trim() != "Activation.xml" && file.Name.Trim() != "System.IO.Compression.ZipFile.dll" && file.Name.Trim() != "OSVersionInfo.dll" && file.Name.Trim() != "AWSSDK.Core.dll" && file.Name.Trim() != "Crc32C.NET.dll" && file.Name.Trim() != "Crc32C.NET.xml" && file.Name.Trim() != "Scheduling.xml" && file.Name.Trim() != "System.IO.Compression.FileSystem.dll" && file.Name.Trim() != "System.Drawing.OCR.dll" && file.Name.Trim() != "AWSSDK.Core.xml" && file.Name.Trim() != "AWSSDK.Core.dll" && file.Name.Trim() != "System.Drawing.OCR.dll" && file.Name.Trim() != "System.Drawing.Primitives.dll" && file.Name.Trim() != "System.IO.Compression.dll" && file.Name.Trim() != "System.Shim.dll" && file.Name.Trim() != "System.Extended.xml")
-                {
-                file.Attributes = FileAttributes.Normal;
-                File.Delete(Path.Combine(currentpath, file.Name));
-                }
             }
             String filePath = AppDomain.CurrentDomain.BaseDirectory + "Activation.xml";
             var doc = new XmlDocument();
@@ -130,6 +121,18 @@ namespace updatepanels
             string zipPath = p;
             var zipToUnpack = AppDomain.CurrentDomain.BaseDirectory + "Updates\\";
             System.IO.Compression.ZipFile.ExtractToDirectory(zipPath, zipToUnpack);
+            // The installed files are deleted only once the package is unpacked, so a package
+            // that can't be unpacked leaves the installation as it was.
+            //forDelete Files
+            FileInfo[] Rfiles = dinfo.GetFiles();
+            foreach (FileInfo file in Rfiles)
+            {
+                if(file.Name.Trim() != "updatepanels.exe" && file.Name.Trim() != "updatepanels.exe.config" && file.Name.Trim() != "updatepanels.pdb" && file.Name.Trim() != "Activation.xml" && file.Name.Trim() != "System.IO.Compression.ZipFile.dll" && file.Name.Trim() != "OSVersionInfo.dll" && file.Name.Trim() != "AWSSDK.Core.dll" && file.Name.Trim() != "Crc32C.NET.dll" && file.Name.Trim() != "Crc32C.NET.xml" && file.Name.Trim() != "Scheduling.xml" && file.Name.Trim() != "System.IO.Compression.FileSystem.dll" && file.Name.Trim() != "System.Drawing.OCR.dll" && file.Name.Trim() != "AWSSDK.Core.xml" && file.Name.Trim() != "AWSSDK.Core.dll" && file.Name.Trim() != "System.Drawing.OCR.dll" && file.Name.Trim() != "System.Drawing.Primitives.dll" && file.Name.Trim() != "System.IO.Compression.dll" && file.Name.Trim() != "System.Shim.dll" && file.Name.Trim() != "System.Extended.xml")
+                {
+                file.Attributes = FileAttributes.Normal;
+                File.Delete(Path.Combine(currentpath, file.Name));
+                }
+            }
             string inputPath = zipToUnpack;
             string outputPath =  currentpath; 
             string[] filePaths1 = Directory.GetFiles(zipToUnpack);
@@ -177,7 +180,7 @@ namespace updatepanels
                     keys = ds.Tables[0].Rows[0]["ActivationCode"].ToString();
                     offlineversion = ds.Tables[0].Rows[0]["version"].ToString();
                 }
-                string strConnstring2 = "server=203.0.113.10,1433;User ID=<db-user>;Password=<db-password>;database=CRM";
+                string strConnstring2 = ConfigurationManager.ConnectionStrings["CRM"].ConnectionString;
                 using (SqlConnection con1 = new SqlConnection(strConnstring2))
                 {
                     DataSet ds1 = new DataSet();

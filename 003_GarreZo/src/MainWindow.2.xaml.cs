@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.Diagnostics;
@@ -133,7 +134,7 @@ namespace GarreZo
                     offlineversion = ds.Tables[0].Rows[0]["version"].ToString();
                 }
 
-                string connectionString = "server=203.0.113.10,1433;User ID=<db-user>;Password=<db-password>;database=CRM";
+                string connectionString = ConfigurationManager.ConnectionStrings["CRM"].ConnectionString;
                 using (SqlConnection conn = new SqlConnection(connectionString))
                 {
                     DataSet ds1 = new DataSet();
@@ -190,7 +191,7 @@ namespace GarreZo
         {
             try
             {
-                string connectionString = "server=203.0.113.10,1433;User ID=<db-user>;Password=<db-password>;database=CRM";
+                string connectionString = ConfigurationManager.ConnectionStrings["CRM"].ConnectionString;
                 using (SqlConnection conn = new SqlConnection(connectionString))
                 {
                     DataSet ds1 = new DataSet();
@@ -236,7 +237,17 @@ namespace GarreZo
 
             if (isOnline)
             {
-                geterrorinfoonline(msg);
+                // The error is already saved above; a report that fails must not throw from the
+                // caller's catch, and the shared connection is closed for the next report.
+                try
+                {
+                    geterrorinfoonline(msg);
+                }
+                catch { }
+                finally
+                {
+                    con.Close();
+                }
             }
         }
         // This method used get the error info and insert into database
@@ -281,7 +292,8 @@ namespace GarreZo
         #region Check Internet Connection
         public bool IsConnectedToInternet()
         {
-            String host = "Http://www.lanbevik.com/";
+            // Ping takes a host name, not a URL.
+            String host = "www.lanbevik.com";
             bool result = false;
             Ping p = new Ping();
             try
@@ -547,6 +559,11 @@ namespace GarreZo
         private void btnAnalyze_Click_1(object sender, RoutedEventArgs e)
         {
             count = 0;
+            // A click while a timer runs replaces it, so the old one is stopped first.
+            if (dpTimer != null)
+            {
+                dpTimer.Stop();
+            }
             dpTimer = new System.Windows.Threading.DispatcherTimer();
             dpTimer.Tick += new EventHandler(dispatcherTimer_Tick);
             dpTimer.Interval = TimeSpan.FromMilliseconds(200);

@@ -163,6 +163,11 @@ namespace GarreZo
 
 
                                                                         }
+                                                                        // The inf is placed even when the folder holds no older one.
+                                                                        if (!System.IO.File.Exists(deldestPath))
+                                                                        {
+                                                                            new FileInfo(new_target).MoveTo(deldestPath);
+                                                                        }
 
 
 
@@ -207,6 +212,9 @@ namespace GarreZo
                                                 datarw[0] = string.Empty;
                                                 datarw.Delete();
                                                 dts.AcceptChanges();
+                                                // The next row now sits at j.
+                                                j--;
+                                                break;
                                             }
                                         }
                                         else
@@ -301,6 +309,11 @@ namespace GarreZo
 
 
                                                                             }
+                                                                            // The inf is placed even when the folder holds no older one.
+                                                                            if (!System.IO.File.Exists(deldestPath))
+                                                                            {
+                                                                                new FileInfo(new_target).MoveTo(deldestPath);
+                                                                            }
 
 
 
@@ -337,6 +350,9 @@ namespace GarreZo
                                                     datarw[0] = string.Empty;
                                                     datarw.Delete();
                                                     dts.AcceptChanges();
+                                                    // The next row now sits at j.
+                                                    j--;
+                                                    break;
                                                 }
                                             }
                                             else
@@ -803,20 +819,8 @@ namespace GarreZo
                             if (CompatID == CompatIDs && Isstatus == "0")
                             {
 
-                                string result = Getversion(DriverVersions).Trim();
-                                string version1 = Getversion(version).Trim();
-                                if (result == "")
-                                {
-                                    result = "0";
-                                }
-                                if (version1 == "")
-                                {
-                                    version1 = "0";
-                                }
-
-                                double x = Convert.ToDouble(result);
-                                double y = Convert.ToDouble(version1);
-                                if (x < y && Isstatus == "0")
+                                // Compared part by part as numbers, so 1.10 is below 2.0; a version with letters is not newer.
+                                if (AppCode.Tools.CompareVersion(DriverVersions, version) && Isstatus == "0")
                                 {
                                     o = 1;
                                     Notupdatedlist pc = new Notupdatedlist() { name = name, Device = Device, Deviceid = Deviceid, DriveDate = DriveDate, DriverVersions = DriverVersions, Currentdate = Currentdate, image = image };
@@ -831,7 +835,7 @@ namespace GarreZo
                                     else
                                     {
                                         bool userSelected = false;
-                                        int maxDocId = Convert.ToInt32(dts.AsEnumerable().Max(row => row["id"]));
+                                        int maxDocId = dts.AsEnumerable().Max(row => Convert.ToInt32(row["id"]));
                                         int newDocId = maxDocId + 1;
                                         dts.Rows.Add(Convert.ToString(newDocId), name, Device, Deviceid, DriveDate, DriverVersions, Currentdate, image, status, userSelected, CompatID, uppgradeZip, providerName);
                                     }
@@ -842,7 +846,7 @@ namespace GarreZo
                         if (o == 0)
                         {
 
-                            if (name.ToString() != "Storage volumes" || name.ToString() != "Storage volume shadow copies")
+                            if (name.ToString() != "Storage volumes" && name.ToString() != "Storage volume shadow copies")
                             {
                                 fileList pc = new fileList() { name = name, Device = Device, Deviceid = Deviceid, DriveDate = DriveDate, DriverVersions = DriverVersions, Currentdate = Currentdate, image = image, IsVisited = false, uCompatID = CompatID, upgradeZips = uppgradeZip, providerName = providerName };
                                 List1.Add(pc);
@@ -855,7 +859,7 @@ namespace GarreZo
                     }
                     else
                     {
-                        if (name.ToString() != "Storage volumes" || name.ToString() != "Storage volume shadow copies")
+                        if (name.ToString() != "Storage volumes" && name.ToString() != "Storage volume shadow copies")
                         {
 
                             fileList pc = new fileList() { name = name, Device = Device, Deviceid = Deviceid, DriveDate = DriveDate, DriverVersions = DriverVersions, Currentdate = Currentdate, image = image, IsVisited = false, uCompatID = CompatID, upgradeZips = uppgradeZip, providerName = providerName };
@@ -1054,14 +1058,23 @@ namespace GarreZo
 
                             using (WebClient client = new WebClient())
                             {
-                                htmlCode = client.DownloadString("https://drp.su/en/hwids/" + compatIDval + "?" + url1);
+                                // A failed lookup skips this device only.
+                                try
+                                {
+                                    htmlCode = client.DownloadString("https://drp.su/en/hwids/" + compatIDval + "?" + url1);
+                                }
+                                catch (WebException ex)
+                                {
+                                    ErrorDesc(ex);
+                                    continue;
+                                }
 
                                 string1 = htmlCode;
                                 Linkstart = @"https://dl.drp.su/driverpacks/repack/";
                                 Linkend = @"drp.zip";
                                 start = string1.IndexOf(Linkstart) + Linkstart.Length;
                                 end = string1.IndexOf(Linkend, start);
-                                if (end >= 0)
+                                if (start >= Linkstart.Length && end >= 0)
                                 {
                                     string2 = string1.Substring(start, end - start);
                                     q = Linkstart + string2 + Linkend;

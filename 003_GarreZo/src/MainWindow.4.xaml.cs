@@ -63,7 +63,16 @@ namespace GarreZo
 
                         using (WebClient clients = new WebClient())
                         {
-                            htmlCode = clients.DownloadString("https://drp.su/en/hwids/" + string_replace + "?" + url + "");
+                            // A failed lookup skips this device only.
+                            try
+                            {
+                                htmlCode = clients.DownloadString("https://drp.su/en/hwids/" + string_replace + "?" + url + "");
+                            }
+                            catch (WebException ex)
+                            {
+                                ErrorDesc(ex);
+                                continue;
+                            }
                             string1 = htmlCode;
 
                             Linkstart = "https://dl.drp.su/driverpacks/repack/";
@@ -71,7 +80,7 @@ namespace GarreZo
                             Linkend = "drp.zip";
                             start = string1.IndexOf(Linkstart) + Linkstart.Length;
                             end = string1.IndexOf(Linkend, start);
-                            if (end >= 0)
+                            if (start >= Linkstart.Length && end >= 0)
                             {
                                 string2 = string1.Substring(start, end - start);
                                 q = Linkstart + string2 + Linkend;

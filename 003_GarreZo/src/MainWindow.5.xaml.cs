@@ -471,7 +471,7 @@ namespace GarreZo
                 txt9.Background = (Brush)bc.ConvertFrom("#7d90aa");
                 txt10.Background = (Brush)bc.ConvertFrom("#7d90aa");
                 txt11.Background = (Brush)bc.ConvertFrom("#7d90aa");
-                txt12.Background = (Brush)bc.ConvertFrom("#4295f2");
+                txt12.Background = (Brush)bc.ConvertFrom("#4495f2");
                 txt13.Background = (Brush)bc.ConvertFrom("#7d90aa");
                 txt14.Background = (Brush)bc.ConvertFrom("#7d90aa");
                 txt15.Background = (Brush)bc.ConvertFrom("#7d90aa");

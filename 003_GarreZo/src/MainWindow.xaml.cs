@@ -26,7 +26,7 @@ namespace GarreZo
         private Thread m_WorkerThread;
         private SqlConnection con =
             new SqlConnection(
-                "server=203.0.113.10;User ID=<db-user>;password=<db-password>;database=CRM");
+                System.Configuration.ConfigurationManager.ConnectionStrings["CRM"].ConnectionString);
         private DataTable dts = new DataTable();
         private DataTable dtss = new DataTable();
         private int countss = 0;
@@ -166,6 +166,11 @@ namespace GarreZo
                 this.h2.Visibility = Visibility.Hidden;
                 this.subh1.Visibility = Visibility.Hidden;
                 this.count = 0;
+                // A click while a timer runs replaces it, so the old one is stopped first.
+                if (this.dpTimer != null)
+                {
+                    this.dpTimer.Stop();
+                }
                 this.dpTimer = new DispatcherTimer();
                 this.dpTimer.Tick += this.dispatcherTimer_Tickp;
                 this.dpTimer.Interval = TimeSpan.FromMilliseconds(100);
@@ -362,6 +367,11 @@ namespace GarreZo
 
             this.countss = 0;
 
+            // A click while a timer runs replaces it, so the old one is stopped first.
+            if (this.dpTimer != null)
+            {
+                this.dpTimer.Stop();
+            }
             this.dpTimer = new DispatcherTimer();
             this.dpTimer.Tick += this.dispatcherTimer_Tickss;
             this.dpTimer.Interval = TimeSpan.FromMilliseconds(100);
@@ -487,6 +497,11 @@ namespace GarreZo
                                                                             move.MoveTo(dirInfPath);
                                                                         }
                                                                     }
+                                                                    // The inf is placed even when the folder holds no older one.
+                                                                    if (!System.IO.File.Exists(dirInfPath))
+                                                                    {
+                                                                        new FileInfo(destPathwithfilename).MoveTo(dirInfPath);
+                                                                    }
                                                                 }
                                                             }
                                                         }
@@ -592,6 +607,11 @@ namespace GarreZo
                                                                                 FileInfo move = new FileInfo(destPathwithfilename);
                                                                                 move.MoveTo(dirInfPath);
                                                                             }
+                                                                        }
+                                                                        // The inf is placed even when the folder holds no older one.
+                                                                        if (!System.IO.File.Exists(dirInfPath))
+                                                                        {
+                                                                            new FileInfo(destPathwithfilename).MoveTo(dirInfPath);
                                                                         }
                                                                     }
                                                                 }
@@ -784,6 +804,7 @@ namespace GarreZo
                 if (ln != LDevice)
                 {
                     DI = null;
+                    ln = LDevice;
                 }
 
                 if (DI == null)

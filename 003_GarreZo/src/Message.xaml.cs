@@ -13,8 +13,8 @@ namespace GarreZo
     public partial class Message : Window
     {
         /// <summary>
-        /// Static, so every Message shares it. It keeps the last button pressed in any dialog until
-        /// another click overwrites it.
+        /// Static, so every Message shares it. It keeps the last button pressed; ShowBox and
+        /// alertShowBox clear it before each dialog.
         /// </summary>
         static string Button_id;
         private int i = 1;
@@ -31,7 +31,7 @@ namespace GarreZo
             WindowStartupLocation = WindowStartupLocation.CenterOwner;
             BitmapImage bitimg = new BitmapImage();
             
-            // Keys "exit", "register", "regfile", "recycle", "uninstall", "regselect" and
+            // Keys "exit", "register", "regfile", "recycle", "uninstall", "regselect", "stop" and
             // "restart" keep both buttons, so their callers can get "1" or "2". Every other key
             // with text shows OK alone, except "wait", which shows neither.
             if (type == "update") 
@@ -130,9 +130,6 @@ namespace GarreZo
                 bitimg.EndInit();
                 header.Text = "Stop";
                 msg.Text = "It will take only few minutes, it is highly recommended to complete the scan ! Do you still want to stop the scan ? ";
-                // Only OK remains, so a click here always yields "1".
-                cancel.Visibility = Visibility.Hidden;
-                ok.Margin = new Thickness(30, 120, 0, 8);
             }
             else if (type == "wait")
             {
@@ -140,7 +137,7 @@ namespace GarreZo
                 bitimg.UriSource = new Uri("/img/warn.png", UriKind.Relative);
                 bitimg.EndInit();
                 header.Text = "Wait";
-                msg.Text = "Please wait...<Break></Break> Cleaning process is running now !";
+                msg.Text = "Please wait..." + Environment.NewLine + "Cleaning process is running now !";
                 // With both buttons hidden, no click sets Button_id or hides the window.
                 // ShowDialog returns only once other code hides or closes it.
                 ok.Visibility = Visibility.Hidden;
@@ -431,14 +428,15 @@ namespace GarreZo
         
         /// <summary>
         /// Builds a fresh dialog and stores it in nt so the OK handler can hide it. It then blocks
-        /// in ShowDialog until the window is hidden or closed. Returns "1" for OK and "2" for
-        /// Cancel. If no button was clicked, it returns whatever an earlier dialog left in
-        /// Button_id, or null before any click.
+        /// in ShowDialog until the window is hidden or closed, and closes it. Returns "1" for OK
+        /// and "2" for Cancel, or null if no button was clicked.
         /// </summary>
         public static string ShowBox(string txtMessage)
         {
+            Button_id = null;
             nt = new Message(txtMessage);
             nt.ShowDialog();
+            nt.Close();
             return Button_id;
         }
 
@@ -447,8 +445,10 @@ namespace GarreZo
         /// </summary>
         public static string alertShowBox(string txtMessage)
         {
+            Button_id = null;
             nt = new Message(txtMessage);
             nt.ShowDialog();
+            nt.Close();
             return Button_id;
            
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.Windows;
@@ -44,7 +45,7 @@ namespace GarreZo
             DataSet ds = new DataSet();
             try
             {
-                string connectionString = "server=203.0.113.10,1433;User ID=<db-user>;Password=<db-password>;database=CRM";
+                string connectionString = ConfigurationManager.ConnectionStrings["CRM"].ConnectionString;
                 using (SqlConnection conn = new SqlConnection(connectionString))
                 using (SqlCommand cmd = new SqlCommand("Select * from softwarekeytracking where IsStatus=1 and keys=@keys", conn))
                 {

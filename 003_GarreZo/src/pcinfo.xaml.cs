@@ -26,7 +26,7 @@ namespace GarreZo
         double sizekb;
         double sizemb;
         double sizeGB;
-        int sizetb;
+        double sizetb;
         double dc;
 
         public pcinfo()
@@ -209,14 +209,13 @@ namespace GarreZo
             {
                 ManagementObjectSearcher moSearch = new ManagementObjectSearcher("select * from Win32_DiskDrive");
 
-                // Size is overwritten per disk, so the last disk listed wins. A missing Size
-                // converts to 0.
+                // The sizes of all the disks are added up. A missing Size converts to 0.
                 foreach (ManagementObject wmi_HD in moSearch.Get())
                 {
                     Console.WriteLine("Name:{0}",
                         wmi_HD["Name"]);
 
-                    size = Convert.ToDouble(wmi_HD["Size"]);
+                    size += Convert.ToDouble(wmi_HD["Size"]);
                 }
 
                 // Stays "0" unless the size is above 1024 KB. Each step divides by 1024 and rounds
@@ -238,9 +237,8 @@ namespace GarreZo
                         if (Convert.ToInt32(sizeGB) > 1024)
                         {
 
-                            // Integer division drops the fraction: 1,863.02 GB becomes 1863, and
-                            // 1863 / 1024 gives "1TB".
-                            sizetb = Convert.ToInt32(sizeGB) / 1024;
+                            // 1,863.02 GB gives "1.82TB".
+                            sizetb = sizeGB / 1024;
                             dc = Math.Round((double)sizetb,2);
                             HDD = Convert.ToString(dc) + "TB";
                            

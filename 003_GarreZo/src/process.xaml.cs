@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
@@ -78,7 +79,7 @@ namespace GarreZo
                         dpTimer.Stop();
                         
 
-                        using (SqlConnection con = new SqlConnection("server=203.0.113.10,1433;User ID=<db-user>;Password=<db-password>;database=CRM"))
+                        using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["CRM"].ConnectionString))
                         {
                             DataSet ds = new DataSet();
                             con.Open();

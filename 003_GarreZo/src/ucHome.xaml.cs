@@ -173,8 +173,10 @@ namespace GarreZo
                 procStartInfo.UseShellExecute = false;
                 procStartInfo.Verb = "runas";
                 procStartInfo.CreateNoWindow = true;
-                Process exec = Process.Start(procStartInfo);
-                return await exec.StandardOutput.ReadToEndAsync();
+                using (Process exec = Process.Start(procStartInfo))
+                {
+                    return await exec.StandardOutput.ReadToEndAsync();
+                }
             }
             catch (Exception e)
             {

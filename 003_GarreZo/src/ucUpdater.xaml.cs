@@ -70,7 +70,15 @@ namespace GarreZo
                 if (CurrentDriver != null && IsInstalling == true && tbc != null)
                 {
                     IsInstalling = false;
-                    DownloadAndInstallDriver(CurrentDriver, GlobalModels.DriverFolder);
+                    if (!DownloadAndInstallDriver(CurrentDriver, GlobalModels.DriverFolder))
+                    {
+                        // A failed install leaves the driver outdated and its button ready again.
+                        Message.alertShowBox("Driver for " + CurrentDriver.DeviceName + " not Installed");
+                        tbc.Text = "Update";
+                        tbc.IsEnabled = true;
+                        CurrentDriver = null;
+                        return;
+                    }
                     listupdatedriver.Remove(CurrentDriver);
                     listupdateddriver.Add(CurrentDriver);
                     listOfUpdateDrivers.Where(w => w.HardwareId == CurrentDriver.HardwareId).ToList().ForEach(s => s.Status = true);
@@ -88,22 +96,30 @@ namespace GarreZo
                 }
                 if (IsInstalling == true && btn != null)
                 {
-                    if (listupdatedriver.Count > 0)
+                    // Only the checked drivers are installed; an unchecked one stays outdated.
+                    if (listupdatedriver.Any(w => w.IsChkd))
                     {
                         btn.Visibility = Visibility.Hidden;
                         btnstops.Visibility = Visibility.Visible;
-                        DriverScan crData = listupdatedriver[0];
-                        if (crData.IsChkd)
-                            DownloadAndInstallDriver(crData, GlobalModels.DriverFolder);
-                        listupdatedriver.Remove(crData);
-                        listupdateddriver.Add(crData);
-                        listOfUpdateDrivers.Where(w => w.HardwareId == crData.HardwareId).ToList().ForEach(s => s.Status = true);
+                        DriverScan crData = listupdatedriver.First(w => w.IsChkd);
+                        if (DownloadAndInstallDriver(crData, GlobalModels.DriverFolder))
+                        {
+                            listupdatedriver.Remove(crData);
+                            listupdateddriver.Add(crData);
+                            listOfUpdateDrivers.Where(w => w.HardwareId == crData.HardwareId).ToList().ForEach(s => s.Status = true);
+                        }
+                        else
+                        {
+                            // A failed install leaves the driver outdated and unchecked, so the next
+                            // tick goes on to the next checked driver.
+                            crData.IsChkd = false;
+                        }
 
                         h2.Text = listupdatedriver.Count.ToString() + " outdated drivers";
                         chkOutdate.Content = string.Format("Outdated (Total: {0}, Selected: {1})", listupdatedriver.Count, listupdatedriver.Where(w => w.IsChkd).Count());
-                        Message.alertShowBox("Driver for " + crData.DeviceName + " Installed");
+                        Message.alertShowBox("Driver for " + crData.DeviceName + (crData.IsChkd ? " Installed" : " not Installed"));
 
-                        if (listupdatedriver.Count == 0)
+                        if (!listupdatedriver.Any(w => w.IsChkd))
                         {
                             IsInstalling = false;
                             btnstops.Visibility = Visibility.Hidden;
@@ -169,7 +185,10 @@ namespace GarreZo
             chkOutdate.Content = string.Format("Outdated (Total: {0}, Selected: {1})", (TotalDrivers - UpdatedDrivers), (TotalDrivers - UpdatedDrivers));
         }
 
-        private void DownloadAndInstallDriver(DriverScan item, string driverDirectory)
+        /// <summary>
+        /// True only when the package was downloaded and pnputil added its matching inf.
+        /// </summary>
+        private bool DownloadAndInstallDriver(DriverScan item, string driverDirectory)
         {
 
 
@@ -182,7 +201,14 @@ namespace GarreZo
                 if (File.Exists(filename))
                     File.Delete(filename);
                 
-                webClient.DownloadFile(item.UpdateURL, filename);
+                try
+                {
+                    webClient.DownloadFile(item.UpdateURL, filename);
+                }
+                catch (WebException)
+                {
+                    return false;
+                }
 
 
                 string folder = Tools.GetStringAfterLastChar(item.UpdateURL, '/');
@@ -191,16 +217,18 @@ namespace GarreZo
                     Directory.Delete(folder, true);
                 ExtractZip(filename, folder);
 
-                InstallDrivers(folder, item.FileName);
+                return InstallDrivers(folder, item.FileName);
             }
+            return false;
         }
 
         void ExtractZip(string file, string folder)
         {
             ZipFile.ExtractToDirectory(file, folder);
         }
-        void InstallDrivers(string folder, string fileName)
+        bool InstallDrivers(string folder, string fileName)
         {
+            bool installed = false;
             string[] infFilePaths = Directory.GetFiles(folder, "*.inf", SearchOption.AllDirectories);
 
             foreach (string infFilePath in infFilePaths)
@@ -209,20 +237,23 @@ namespace GarreZo
                 string name = Tools.GetStringAfterLastChar(infFilePath, '\\');
                 if (name == (fileName + ".inf"))
                 {
-                    DriverInstall(infFilePath);
+                    installed = DriverInstall(infFilePath) || installed;
                 }
 
 
             }
-
+            return installed;
         }
-        private static void DriverInstall(string driverFile)
+        private static bool DriverInstall(string driverFile)
         {
             // Run the command in Command Prompt
 
             string command = $"pnputil -i -a \"{driverFile}\"";
 
             string result = Tools.RunCommand(command);
+            // pnputil names the package it published ("Published name" or "Published Name") only
+            // when it added it.
+            return result.IndexOf("Published name", StringComparison.OrdinalIgnoreCase) >= 0;
         }
 
         private void WriteJsonData()

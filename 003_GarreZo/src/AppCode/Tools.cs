@@ -22,9 +22,10 @@ namespace GarreZo.AppCode
                 // Pos1 points just past the first FirstString. For "a[bc]d" with "[" and "]", Pos1
                 // is 2 and Pos2 is 4, giving "bc".
                 int Pos1 = Str1.IndexOf(FirstString) + FirstString.Length;
-                int Pos2 = Str1.IndexOf(LastString);
-                // If LastString comes before the end of FirstString, the length is negative and
-                // Substring throws, which yields null.
+                // LastString is searched from Pos1 on, so one that also occurs earlier, or the
+                // same string as FirstString, still ends the right slice. If it isn't found
+                // after Pos1, the length is negative and Substring throws, which yields null.
+                int Pos2 = Str1.IndexOf(LastString, Pos1);
                 FinalString = Str1.Substring(Pos1, Pos2 - Pos1);
                 return FinalString;
             }
@@ -129,6 +130,8 @@ namespace GarreZo.AppCode
 
                 // This blocks until the command closes its output. Standard error is not captured.
                 string output = proc.StandardOutput.ReadToEnd();
+                proc.WaitForExit();
+                proc.Dispose();
                 return output;
             }
 
