@@ -926,11 +926,6 @@ namespace GarreZo
                 ErrorDesc(ex);
             }
         }
-        public string Getversion(string input)
-        {
-            string output = System.Text.RegularExpressions.Regex.Replace(input, @"[^0-9a-zA-Z]+", "").Trim();
-            return output;
-        }
         protected void filelistdata()
         {
             try
