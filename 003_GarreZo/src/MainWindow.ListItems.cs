@@ -24,7 +24,7 @@ namespace GarreZo
     /// <summary>
     /// Interaction logic for MainWindow.xaml
     /// </summary>
-    public partial class MainWindow : Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public partial class MainWindow : Window
     {
         public static List<files> File = new List<files>();
         public static List<fileList> Filelst = new List<fileList>();
