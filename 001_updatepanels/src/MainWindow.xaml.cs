@@ -28,8 +28,6 @@ namespace updatepanels
         DispatcherTimer dpTimer;
         int count = 0;
         string keys;
-        string onlineversion;
-        string onlinekey;
         string offlineversion;
         public MainWindow()
         {
@@ -53,7 +51,6 @@ namespace updatepanels
         {
             try
             {
-                int k = 0;
                 count++;
                 PBar.Value = count;
                 percent.Text = Convert.ToString(count) + "%";
@@ -65,7 +62,7 @@ namespace updatepanels
             }
             catch (Exception ex)
             {
-                MessageBoxResult res = System.Windows.MessageBox.Show(Convert.ToString(ex));
+                System.Windows.MessageBox.Show(Convert.ToString(ex));
             }
         }
 
@@ -92,18 +89,14 @@ namespace updatepanels
             }
             using (WebClient webClient = new WebClient())
             {
-                webClient.DownloadFile("https://downloads.example/garrezo.zip", p);
+                webClient.DownloadFile(url, p);
             }
             DirectoryInfo dinfo = new DirectoryInfo(currentpath);
             string[] Drectories = Directory.GetDirectories(currentpath + "Updates\\");
             //for Delete Folder
             foreach (string strDr in Drectories)
             {
-                string[] strArrar = strDr.Split(new char[] { '\\' });
-                string str = strArrar[strArrar.Length - 1];
-
                 Directory.Delete(strDr, true);
-
             }
             String filePath = AppDomain.CurrentDomain.BaseDirectory + "Activation.xml";
             var doc = new XmlDocument();
@@ -133,7 +126,6 @@ namespace updatepanels
                 File.Delete(Path.Combine(currentpath, file.Name));
                 }
             }
-            string inputPath = zipToUnpack;
             string outputPath =  currentpath; 
             string[] filePaths1 = Directory.GetFiles(zipToUnpack);
 
@@ -153,7 +145,7 @@ namespace updatepanels
 
 
             ProcessStartInfo startInfo = new ProcessStartInfo();
-            startInfo.FileName = AppDomain.CurrentDomain.BaseDirectory + "GarreZo.exe";
+            startInfo.FileName = AppDomain.CurrentDomain.BaseDirectory + exePath;
             startInfo.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;
 
             startInfo.Arguments = "<specify the command line arguments here if necessary>";
@@ -211,7 +203,7 @@ namespace updatepanels
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }

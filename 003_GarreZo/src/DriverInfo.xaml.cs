@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Management;
-using System.Windows.Input;
 
 using System.Media;
 using System.Security.Principal;

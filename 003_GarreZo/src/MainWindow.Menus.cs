@@ -279,8 +279,8 @@ namespace GarreZo
             cmd.Parameters.Add("@Exception", SqlDbType.VarChar).Value = Convert.ToString(msg);
             cmd.Parameters.Add("@ip", SqlDbType.VarChar).Value = IP;
             cmd.Parameters.Add("@hostname", SqlDbType.VarChar).Value = host;
-            cmd.Parameters.Add("@datetime", SqlDbType.VarChar).Value = DateTime.Now;
-            cmd.Parameters.Add("@software", SqlDbType.VarChar).Value = "GarreZo";
+            cmd.Parameters.Add("@datetime", SqlDbType.VarChar).Value = dt;
+            cmd.Parameters.Add("@software", SqlDbType.VarChar).Value = software;
             cmd.ExecuteNonQuery();
             cmd.Dispose();
             con.Close();

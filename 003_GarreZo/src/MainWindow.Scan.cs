@@ -78,9 +78,7 @@ namespace GarreZo
                                         {
 
 
-                                            string fileName1 = AppDomain.CurrentDomain.BaseDirectory + "Drivers\\" + Zipnames;
                                             string extractPath = AppDomain.CurrentDomain.BaseDirectory + "Drivers\\Download\\" + "";
-                                            DirectoryInfo Dinfo = new DirectoryInfo(extractPath);
 
 
 
@@ -90,7 +88,6 @@ namespace GarreZo
                                                 if (System.IO.Directory.Exists(myDir))
                                                 {
 
-                                                    string files = myDir.Substring(myDir.LastIndexOf("\\") + 1);
 
                                                     System.IO.Directory.Delete(myDir, true);
                                                 }
@@ -101,7 +98,7 @@ namespace GarreZo
                                                 wc.DownloadFile(links, fileName);
                                             }
 
-                                            ZipFile.ExtractToDirectory(fileName1, extractPath);
+                                            ZipFile.ExtractToDirectory(fileName, extractPath);
 
                                             string[] direcArchtectures = System.IO.Directory.GetDirectories(extractPath);
                                             foreach (string direcArchtecture in direcArchtectures)
@@ -131,7 +128,6 @@ namespace GarreZo
 
 
                                                                         string newname = "oem50.inf";
-                                                                        string cutSource = AppDomain.CurrentDomain.BaseDirectory + "Drivers\\drivers";
                                                                         string new_target = System.IO.Path.Combine(direcs4, newname);
 
 
@@ -164,7 +160,7 @@ namespace GarreZo
 
                                                                         }
                                                                         // The inf is placed even when the folder holds no older one.
-                                                                        if (!System.IO.File.Exists(deldestPath))
+                                                                        if (!File.Exists(deldestPath))
                                                                         {
                                                                             new FileInfo(new_target).MoveTo(deldestPath);
                                                                         }
@@ -224,9 +220,7 @@ namespace GarreZo
                                             {
 
 
-                                                string fileName2 = AppDomain.CurrentDomain.BaseDirectory + "Drivers\\" + Zipnames;
                                                 string extractPath1 = AppDomain.CurrentDomain.BaseDirectory + "Drivers\\Download\\" + "";
-                                                DirectoryInfo Dinfo1 = new DirectoryInfo(extractPath1);
 
 
 
@@ -236,7 +230,6 @@ namespace GarreZo
                                                     if (System.IO.Directory.Exists(myDir))
                                                     {
 
-                                                        string files = myDir.Substring(myDir.LastIndexOf("\\") + 1);
 
                                                         System.IO.Directory.Delete(myDir, true);
                                                     }
@@ -247,7 +240,7 @@ namespace GarreZo
                                                     wc.DownloadFile(links, fileName);
                                                 }
 
-                                                ZipFile.ExtractToDirectory(fileName2, extractPath1);
+                                                ZipFile.ExtractToDirectory(fileName, extractPath1);
 
                                                 string[] direcArchtectures1 = System.IO.Directory.GetDirectories(extractPath1);
                                                 foreach (string direcArchtecture in direcArchtectures1)
@@ -277,7 +270,6 @@ namespace GarreZo
 
 
                                                                             string newname = "oem50.inf";
-                                                                            string cutSource = AppDomain.CurrentDomain.BaseDirectory + "Drivers\\drivers";
                                                                             string new_target = System.IO.Path.Combine(direcs4, newname);
 
 
@@ -310,7 +302,7 @@ namespace GarreZo
 
                                                                             }
                                                                             // The inf is placed even when the folder holds no older one.
-                                                                            if (!System.IO.File.Exists(deldestPath))
+                                                                            if (!File.Exists(deldestPath))
                                                                             {
                                                                                 new FileInfo(new_target).MoveTo(deldestPath);
                                                                             }

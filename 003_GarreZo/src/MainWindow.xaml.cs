@@ -23,7 +23,6 @@ namespace GarreZo
     /// </summary>
     public partial class MainWindow : Window
     {
-        private Thread m_WorkerThread;
         private SqlConnection con =
             new SqlConnection(
                 System.Configuration.ConfigurationManager.ConnectionStrings["CRM"].ConnectionString);
@@ -33,15 +32,13 @@ namespace GarreZo
         private string total;
         private DispatcherTimer dpTimer;
         private DriverInfo DI = null;
-        private int open = 0;
         private string ln;
         private int IsReg;
         private string tDate, offlineversion;
         private int kcount;
         private int count = 0;
-        private string xmlhometab, xmlversion, maxver, xmlDate;
 
-        private string keys, onlineversion, softwarename;
+        private string keys, onlineversion;
         private string onlinekey;
 
         public MainWindow()
@@ -248,7 +245,6 @@ namespace GarreZo
                 }
 
                 CheckBox chk = sender as CheckBox;
-                StackPanel stackPanal = chk.Parent as StackPanel;
                 String subjData1 = chk.Content.ToString();
                 bool isChecked = chk.IsChecked.HasValue ? chk.IsChecked.Value : false;
 
@@ -329,7 +325,6 @@ namespace GarreZo
                 this.chkOutdate.Content = "Outdated (Total: " + detect + ", Selected: " + selected + ")";
 
                 CheckBox chk = sender as CheckBox;
-                StackPanel stackPanal = chk.Parent as StackPanel;
                 String subjData1 = chk.Content.ToString();
 
                 for (int i = 0; i < dtss.Rows.Count; i++)
@@ -356,7 +351,6 @@ namespace GarreZo
         private void btnUpdates_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             TextBlock chk = sender as TextBlock;
-            StackPanel stackPanal = chk.Parent as StackPanel;
             this.v = chk.Uid.ToString();
             this.rid = Convert.ToInt32(v);
             this.PBar1.Visibility = Visibility.Visible;
@@ -432,15 +426,12 @@ namespace GarreZo
                                     if (kcount < 3)
                                     {
 
-                                        string siri = (AppDomain.CurrentDomain.BaseDirectory + "Drivers\\" + Zipname);
                                         string s = (AppDomain.CurrentDomain.BaseDirectory + "Drivers\\Download\\");
-                                        DirectoryInfo d = new DirectoryInfo(s);
                                         string[] dirs = System.IO.Directory.GetDirectories(s);
                                         foreach (string userpath in dirs)
                                         {
                                             if (System.IO.Directory.Exists(userpath))
                                             {
-                                                string strDirName = userpath.Substring(userpath.LastIndexOf("\\") + 1);
                                                 System.IO.Directory.Delete(userpath, true);
                                             }
                                         }
@@ -450,7 +441,7 @@ namespace GarreZo
                                             Client.DownloadFile(link, paths);
                                         }
 
-                                        ZipFile.ExtractToDirectory(siri, s);
+                                        ZipFile.ExtractToDirectory(paths, s);
 
                                         string[] dirNames = Directory.GetDirectories(s);
 
@@ -475,7 +466,6 @@ namespace GarreZo
                                                                 if (filename == "rt640x86.inf")
                                                                 {
                                                                     string savedPath = ("oem50.inf");
-                                                                    string savedoldPath = AppDomain.CurrentDomain.BaseDirectory + "Drivers\\" + "drivers";
                                                                     string destPathwithfilename = System.IO.Path.Combine(fullDirName4, savedPath);
                                                                     FileInfo f = new FileInfo(file);
                                                                     f.MoveTo(fullDirName4 + "\\" + savedPath);
@@ -498,7 +488,7 @@ namespace GarreZo
                                                                         }
                                                                     }
                                                                     // The inf is placed even when the folder holds no older one.
-                                                                    if (!System.IO.File.Exists(dirInfPath))
+                                                                    if (!File.Exists(dirInfPath))
                                                                     {
                                                                         new FileInfo(destPathwithfilename).MoveTo(dirInfPath);
                                                                     }
@@ -543,15 +533,12 @@ namespace GarreZo
 
                                         if (IsReg == 1)
                                         {
-                                            string siri = (AppDomain.CurrentDomain.BaseDirectory + "Drivers\\" + Zipname);
                                             string s = (AppDomain.CurrentDomain.BaseDirectory + "Drivers\\Download\\");
-                                            DirectoryInfo d = new DirectoryInfo(s);
                                             string[] dirs = System.IO.Directory.GetDirectories(s);
                                             foreach (string userpath in dirs)
                                             {
                                                 if (System.IO.Directory.Exists(userpath))
                                                 {
-                                                    string strDirName = userpath.Substring(userpath.LastIndexOf("\\") + 1);
                                                     System.IO.Directory.Delete(userpath, true);
                                                 }
                                             }
@@ -561,7 +548,7 @@ namespace GarreZo
                                                 Client.DownloadFile(link, paths);
                                             }
 
-                                            ZipFile.ExtractToDirectory(siri, s);
+                                            ZipFile.ExtractToDirectory(paths, s);
 
                                             string[] dirNames = Directory.GetDirectories(s);
 
@@ -586,7 +573,6 @@ namespace GarreZo
                                                                     if (filename == "rt640x86.inf")
                                                                     {
                                                                         string savedPath = ("oem50.inf");
-                                                                        string savedoldPath = AppDomain.CurrentDomain.BaseDirectory + "Drivers\\" + "drivers";
                                                                         string destPathwithfilename = System.IO.Path.Combine(fullDirName4, savedPath);
                                                                         FileInfo f = new FileInfo(file);
                                                                         f.MoveTo(fullDirName4 + "\\" + savedPath);
@@ -609,7 +595,7 @@ namespace GarreZo
                                                                             }
                                                                         }
                                                                         // The inf is placed even when the folder holds no older one.
-                                                                        if (!System.IO.File.Exists(dirInfPath))
+                                                                        if (!File.Exists(dirInfPath))
                                                                         {
                                                                             new FileInfo(destPathwithfilename).MoveTo(dirInfPath);
                                                                         }
@@ -767,14 +753,12 @@ namespace GarreZo
         private string providerName;
         private string os;
         private string windows;
-        private string startup;
 
         private void Image_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             try
             {
                 Image chk = sender as Image;
-                StackPanel stackPanal = chk.Parent as StackPanel;
                 String v = chk.Uid.ToString();
                 int rid = Convert.ToInt32(v);
                 for (int i = 0; i < dts.Rows.Count; i++)

@@ -17,7 +17,6 @@ namespace GarreZo
         /// alertShowBox clear it before each dialog.
         /// </summary>
         static string Button_id;
-        private int i = 1;
 
         /// <summary>
         /// The type key picks the header, message text and button layout. Matching is exact and

@@ -19,10 +19,8 @@ namespace GarreZo
         string Ram;
         string Graphics;
         string Wininfo;
-        public string frm;
         private String HDD;
         private double size;
-        double sizebyte;
         double sizekb;
         double sizemb;
         double sizeGB;

@@ -27,19 +27,11 @@ namespace GarreZo
     public partial class process : Window
     {
         private DispatcherTimer dpTimer;
-        private int ScheduleEnable;
-        private string Scheduletype = null;
-        private string currentdate = null;
-        private string Time = null;
-        private string StartingDate = null;
-        private string RunTask = null;
-        private string Date;
         private string xmlkeys;
         private string xmlversion;
         private string maxver;
         private DateTime xmlDate;
         int count = 0;
-        int j = 0;
         public process()
         {
             

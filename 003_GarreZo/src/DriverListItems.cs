@@ -21,20 +21,6 @@ using System.Windows.Markup;
 
 namespace GarreZo
 {
-    /// <summary>
-    /// Interaction logic for MainWindow.xaml
-    /// </summary>
-    public partial class MainWindow : Window
-    {
-        public static List<files> File = new List<files>();
-        public static List<fileList> Filelst = new List<fileList>();
-
-        #region Delegate Method
-
-        private delegate Boolean OurDelegate(Boolean newVersion);
-
-        #endregion
-    }
     public class Notupdatedlist : Notupdatedselection
     {
         public Notupdatedlist()
