@@ -53,9 +53,9 @@ namespace GarreZo
                                 {
                                     String device = xe.SelectSingleNode("device").InnerText;
                                     String CompatIDs = xe.SelectSingleNode("CompatID").InnerText;
-                                    string Zipnames = Convert.ToString(xe.SelectSingleNode("Zipname").InnerText);
-                                    string InfNames = Convert.ToString(xe.SelectSingleNode("InfName").InnerText);
-                                    string links = Convert.ToString(xe.SelectSingleNode("link").InnerText);
+                                    string Zipnames = xe.SelectSingleNode("Zipname").InnerText;
+                                    string InfNames = xe.SelectSingleNode("InfName").InnerText;
+                                    string links = xe.SelectSingleNode("link").InnerText;
 
                                     string fileName = AppDomain.CurrentDomain.BaseDirectory + "Drivers\\" + Zipnames;
 
@@ -640,16 +640,16 @@ namespace GarreZo
                 XmlNodeList xnList = doc.SelectNodes("Record/Code");
                 foreach (XmlElement xe in xnList)
                 {
-                    string name = Convert.ToString(xe.SelectSingleNode("name").InnerText);
-                    string Device = Convert.ToString(xe.SelectSingleNode("Device").InnerText);
-                    string Deviceid = Convert.ToString(xe.SelectSingleNode("Deviceid").InnerText);
-                    string DriveDate = Convert.ToString(xe.SelectSingleNode("DriveDate").InnerText);
-                    DriverVersions = Convert.ToString(xe.SelectSingleNode("DriverVersions").InnerText);
-                    string Currentdate = Convert.ToString(xe.SelectSingleNode("Currentdate").InnerText);
+                    string name = xe.SelectSingleNode("name").InnerText;
+                    string Device = xe.SelectSingleNode("Device").InnerText;
+                    string Deviceid = xe.SelectSingleNode("Deviceid").InnerText;
+                    string DriveDate = xe.SelectSingleNode("DriveDate").InnerText;
+                    DriverVersions = xe.SelectSingleNode("DriverVersions").InnerText;
+                    string Currentdate = xe.SelectSingleNode("Currentdate").InnerText;
                     string image = "";
                     int status = Convert.ToInt32(xe.SelectSingleNode("status").InnerText);
-                    CompatID = Convert.ToString(xe.SelectSingleNode("CompatID").InnerText);
-                    providerName = Convert.ToString(xe.SelectSingleNode("DriverProvidername").InnerText);
+                    CompatID = xe.SelectSingleNode("CompatID").InnerText;
+                    providerName = xe.SelectSingleNode("DriverProvidername").InnerText;
 
                     if (name == "Audio inputs and outputs")
                     {
@@ -802,11 +802,11 @@ namespace GarreZo
                         XmlNodeList xnList1 = doc1.SelectNodes("Record/Code");
                         foreach (XmlElement xe1 in xnList1)
                         {
-                            string link = Convert.ToString(xe1.SelectSingleNode("link").InnerText);
-                            string CompatIDs = Convert.ToString(xe1.SelectSingleNode("CompatID").InnerText);
-                            string version = Convert.ToString(xe1.SelectSingleNode("version").InnerText);
-                            uppgradeZip = Convert.ToString(xe1.SelectSingleNode("Zipname").InnerText);
-                            string Isstatus = Convert.ToString(xe1.SelectSingleNode("Isstatus").InnerText);
+                            string link = xe1.SelectSingleNode("link").InnerText;
+                            string CompatIDs = xe1.SelectSingleNode("CompatID").InnerText;
+                            string version = xe1.SelectSingleNode("version").InnerText;
+                            uppgradeZip = xe1.SelectSingleNode("Zipname").InnerText;
+                            string Isstatus = xe1.SelectSingleNode("Isstatus").InnerText;
 
                             if (CompatID == CompatIDs && Isstatus == "0")
                             {
@@ -838,7 +838,7 @@ namespace GarreZo
                         if (o == 0)
                         {
 
-                            if (name.ToString() != "Storage volumes" && name.ToString() != "Storage volume shadow copies")
+                            if (name != "Storage volumes" && name != "Storage volume shadow copies")
                             {
                                 fileList pc = new fileList() { name = name, Device = Device, Deviceid = Deviceid, DriveDate = DriveDate, DriverVersions = DriverVersions, Currentdate = Currentdate, image = image, IsVisited = false, uCompatID = CompatID, upgradeZips = uppgradeZip, providerName = providerName };
                                 List1.Add(pc);
@@ -851,7 +851,7 @@ namespace GarreZo
                     }
                     else
                     {
-                        if (name.ToString() != "Storage volumes" && name.ToString() != "Storage volume shadow copies")
+                        if (name != "Storage volumes" && name != "Storage volume shadow copies")
                         {
 
                             fileList pc = new fileList() { name = name, Device = Device, Deviceid = Deviceid, DriveDate = DriveDate, DriverVersions = DriverVersions, Currentdate = Currentdate, image = image, IsVisited = false, uCompatID = CompatID, upgradeZips = uppgradeZip, providerName = providerName };
@@ -1003,7 +1003,7 @@ namespace GarreZo
                 }
                 string[] a = windows.Split(' ');
 
-                string url1 = "windows-" + a[2].ToString() + "-" + os;
+                string url1 = "windows-" + a[2] + "-" + os;
 
 
                 string path = AppDomain.CurrentDomain.BaseDirectory + "Dirfile\\filelist.xml";
@@ -1014,11 +1014,11 @@ namespace GarreZo
                 {
 
 
-                    string Device = Convert.ToString(xe.SelectSingleNode("Device").InnerText);
-                    string CompatID = Convert.ToString(xe.SelectSingleNode("CompatID").InnerText);
+                    string Device = xe.SelectSingleNode("Device").InnerText;
+                    string CompatID = xe.SelectSingleNode("CompatID").InnerText;
 
-                    InfName = Convert.ToString(xe.SelectSingleNode("InfName").InnerText);
-                    if (CompatID.ToString() != "")
+                    InfName = xe.SelectSingleNode("InfName").InnerText;
+                    if (CompatID != "")
                     {
                         breakcompatID = "";
                         string[] newdevice = CompatID.Split('&');
@@ -1026,11 +1026,11 @@ namespace GarreZo
                         {
                             if (breakcompatID == "")
                             {
-                                breakcompatID = newdevice[j].ToString();
+                                breakcompatID = newdevice[j];
                             }
                             else
                             {
-                                breakcompatID = breakcompatID + "&" + newdevice[j].ToString();
+                                breakcompatID = breakcompatID + "&" + newdevice[j];
                             }
                         }
 
@@ -1069,7 +1069,7 @@ namespace GarreZo
 
                                     string[] b = version.Split('/');
 
-                                    Zipname = b[1].ToString();
+                                    Zipname = b[1];
 
                                     if (Zipname.IndexOfAny(System.IO.Path.GetInvalidFileNameChars()) < 0)
                                     {

@@ -44,7 +44,7 @@ namespace GarreZo
                 }
                 string[] v = windows.Split(' ');
 
-                string url = @"windows-"+ v[2].ToString() +"-"+os+"";
+                string url = @"windows-"+ v[2] +"-"+os+"";
 
                 string path = System.AppDomain.CurrentDomain.BaseDirectory + "Dirfile\\filelist.xml";
                 XmlDocument doc = new XmlDocument();
@@ -52,10 +52,10 @@ namespace GarreZo
                 var xmlNodeList = doc.SelectNodes("Record/Code");
                 foreach (XmlElement node in xmlNodeList)
                 {
-                    string nameDevice = Convert.ToString(node.SelectSingleNode("Device").InnerText);
-                    string Compat = Convert.ToString(node.SelectSingleNode("CompatID").InnerText);
-                    InfName = Convert.ToString(node.SelectSingleNode("InfName").InnerText);
-                    if (Compat.ToString() != "")
+                    string nameDevice = node.SelectSingleNode("Device").InnerText;
+                    string Compat = node.SelectSingleNode("CompatID").InnerText;
+                    InfName = node.SelectSingleNode("InfName").InnerText;
+                    if (Compat != "")
                     {
                      string ID_replace = Compat.Replace("\\", "%5C").Replace("  ", " ");
                        
@@ -86,7 +86,7 @@ namespace GarreZo
                                 q = Linkstart + string2 + Linkend;
                                 version = q.Substring(q.LastIndexOf('/'));
                                 string[] words = version.Split('/');
-                                Zipname = System.IO.Path.GetFileName(words[1].ToString());
+                                Zipname = System.IO.Path.GetFileName(words[1]);
                                 paths = System.AppDomain.CurrentDomain.BaseDirectory + "Drivers\\" + Zipname + "";
 
 

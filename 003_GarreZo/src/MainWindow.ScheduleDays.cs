@@ -37,11 +37,10 @@ namespace GarreZo
             // the first colon is read. For example, "a:7:b" splits into "a", "7" and "b", and the
             // day is 7; anything after a second colon is dropped.
             string[] prop = value.Split(':');
-            // prop[1] is already a string, so ToString hands back the same text. Convert.ToInt32
-            // allows surrounding spaces and a sign: " 5" gives 5, "05" gives 5, "-3" gives -3.
+            // Convert.ToInt32 allows surrounding spaces and a sign: " 5" gives 5, "05" gives 5, "-3" gives -3.
             // Empty text or letters throw FormatException. A number past the Int32 range, such as
             // "3000000000", throws OverflowException. In each of these cases no tile changes.
-            int val = Convert.ToInt32(prop[1].ToString());
+            int val = Convert.ToInt32(prop[1]);
 
             // One converter serves every tile. ConvertFrom returns object, which is why each
             // result is cast to Brush. The strings are "#rrggbb" hex colours, which the converter

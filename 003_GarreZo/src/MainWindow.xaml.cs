@@ -48,7 +48,7 @@ namespace GarreZo
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            txtname.Text = "Welcome(" + Environment.MachineName.ToString() + ")";
+            txtname.Text = "Welcome(" + Environment.MachineName + ")";
             checkregistery();
             getversion();
             schedulesetting();
@@ -71,8 +71,8 @@ namespace GarreZo
                 doc.Load(filepath);
                 XmlNodeList root = doc.SelectNodes("Record/Code");
 
-                string d = Convert.ToString(DateTime.Now.ToString("MM/dd/yyyy"));
-                string t = Convert.ToString(DateTime.Now.ToString("HH:mm:ss tt"));
+                string d = DateTime.Now.ToString("MM/dd/yyyy");
+                string t = DateTime.Now.ToString("HH:mm:ss tt");
 
 
                 foreach (XmlElement element in root)
@@ -351,7 +351,7 @@ namespace GarreZo
         private void btnUpdates_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             TextBlock chk = sender as TextBlock;
-            this.v = chk.Uid.ToString();
+            this.v = chk.Uid;
             this.rid = Convert.ToInt32(v);
             this.PBar1.Visibility = Visibility.Visible;
             this.txtpercent1.Visibility = Visibility.Visible;
@@ -408,9 +408,9 @@ namespace GarreZo
 
                                 string device = element.SelectSingleNode("device").InnerText;
                                 string compid = element.SelectSingleNode("CompatID").InnerText;
-                                string Zipname = Convert.ToString(element.SelectSingleNode("Zipname").InnerText);
-                                string InfName = Convert.ToString(element.SelectSingleNode("InfName").InnerText);
-                                string link = Convert.ToString(element.SelectSingleNode("link").InnerText);
+                                string Zipname = element.SelectSingleNode("Zipname").InnerText;
+                                string InfName = element.SelectSingleNode("InfName").InnerText;
+                                string link = element.SelectSingleNode("link").InnerText;
                                 string paths = (AppDomain.CurrentDomain.BaseDirectory + "Drivers\\" + Zipname);
 
                                 if (Device == device && CompatID == compid)
@@ -759,7 +759,7 @@ namespace GarreZo
             try
             {
                 Image chk = sender as Image;
-                String v = chk.Uid.ToString();
+                String v = chk.Uid;
                 int rid = Convert.ToInt32(v);
                 for (int i = 0; i < dts.Rows.Count; i++)
                 {
@@ -769,15 +769,15 @@ namespace GarreZo
                         LDevice = dts.Rows[i]["Device"].ToString();
                         LDeviceid = dts.Rows[i]["Deviceid"].ToString();
                         string[] LDevicedates1 = dts.Rows[i]["DriveDate"].ToString().Split(':');
-                        LDevicedate = LDevicedates1[1].ToString();
+                        LDevicedate = LDevicedates1[1];
                         Ldriverversion = dts.Rows[i]["DriverVersions"].ToString();
                         string[] neww = dts.Rows[i]["Zipname"].ToString().Split('-');
-                        Lcn = Convert.ToInt32(neww.Length - 2);
+                        Lcn = neww.Length - 2;
                         Lnewversion = RemoveSpecialChars(neww[Lcn]);
                         LCurrentversion = Lnewversion;
                         string[] Currentdate1 = dts.Rows[i]["Currentdate"].ToString().Split(':');
-                        string[] Currentdate2 = Currentdate1[1].ToString().Split(' ');
-                        LCurrentdates = Currentdate2[1].ToString();
+                        string[] Currentdate2 = Currentdate1[1].Split(' ');
+                        LCurrentdates = Currentdate2[1];
                         Lpublisher = dts.Rows[i]["DriverProviderName"].ToString();
                     }
                 }

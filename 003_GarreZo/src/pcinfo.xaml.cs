@@ -56,7 +56,7 @@ namespace GarreZo
                 GetProcessor();
                 GetGrophics();
                 hdd();
-                txtpcname.Text = Environment.MachineName.ToString();
+                txtpcname.Text = Environment.MachineName;
                 txtwindow.Text = Wininfo;
                 txtProcessor.Text = CPU;
                 // With Ram null this still shows "GB".
@@ -159,9 +159,9 @@ namespace GarreZo
                 {
                     // Converts bytes to MB, then to whole GB: 17,045,651,456 bytes is 16,256 MB,
                     // or 15.875 GB, shown as 16. Halves round to even, so 2.5 becomes 2.
-                    double raMval = Convert.ToDouble(Math.Round(Math.Round(Convert.ToDouble(mo.Properties["TotalPhysicalMemory"].Value) / 1048576, 0)));
+                    double raMval = Math.Round(Convert.ToDouble(mo.Properties["TotalPhysicalMemory"].Value) / 1048576, 0);
 
-                    double total = Math.Round(Convert.ToDouble(raMval / 1024));
+                    double total = Math.Round(raMval / 1024);
                     // Values under 10 get ".0", e.g. "8.0"; 10 and up print bare.
                     if (total < 10)
                     {
@@ -219,16 +219,16 @@ namespace GarreZo
                 // Stays "0" unless the size is above 1024 KB. Each step divides by 1024 and rounds
                 // to 2 places: 500,107,862,016 bytes gives "465.76GB".
                 HDD = "0";
-                sizekb = Convert.ToDouble(size) / 1024;
-                if (Convert.ToDouble(sizekb) > 1024)
+                sizekb = size / 1024;
+                if (sizekb > 1024)
                 {
-                    sizemb = Convert.ToDouble(sizekb) / 1024;
+                    sizemb = sizekb / 1024;
                     dc = Math.Round(sizemb, 2);
                  
                     HDD = Convert.ToString(dc) + "MB";
                     if (Convert.ToInt32(sizemb) > 1024)
                     {
-                        sizeGB = Convert.ToDouble(sizemb) / 1024;
+                        sizeGB = sizemb / 1024;
                         dc = Math.Round(sizeGB, 2);
                         
                         HDD = Convert.ToString(dc) + "GB";
@@ -237,7 +237,7 @@ namespace GarreZo
 
                             // 1,863.02 GB gives "1.82TB".
                             sizetb = sizeGB / 1024;
-                            dc = Math.Round((double)sizetb,2);
+                            dc = Math.Round(sizetb,2);
                             HDD = Convert.ToString(dc) + "TB";
                            
                         }

@@ -40,7 +40,7 @@ namespace GarreZo
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            txtPCName.Text = "Welcome(" + Environment.MachineName.ToString() + ")";
+            txtPCName.Text = "Welcome(" + Environment.MachineName + ")";
         }
 
         private void btnAnalyze_Click(object sender, RoutedEventArgs e)
@@ -182,7 +182,7 @@ namespace GarreZo
             {
                 // On failure the message is returned as the output; no download link is found in
                 // it, so the device is skipped.
-                return e.Message.ToString();
+                return e.Message;
             }
         }
 

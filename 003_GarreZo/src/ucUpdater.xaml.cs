@@ -484,7 +484,7 @@ namespace GarreZo
             DriverInfoModel dModal = new DriverInfoModel();
 
             Image img1 = sender as Image;
-            string hwid = img1.Uid.ToString();
+            string hwid = img1.Uid;
             if (hwid != null)
             {
 

@@ -15,19 +15,14 @@ namespace GarreZo.AppCode
         {
             try
             {
-                var Str1 = Text;
-                var FirstString1 = FirstString;
-                var LastString1 = LastString;
-                string FinalString;
                 // Pos1 points just past the first FirstString. For "a[bc]d" with "[" and "]", Pos1
                 // is 2 and Pos2 is 4, giving "bc".
-                int Pos1 = Str1.IndexOf(FirstString) + FirstString.Length;
+                int Pos1 = Text.IndexOf(FirstString) + FirstString.Length;
                 // LastString is searched from Pos1 on, so one that also occurs earlier, or the
                 // same string as FirstString, still ends the right slice. If it isn't found
                 // after Pos1, the length is negative and Substring throws, which yields null.
-                int Pos2 = Str1.IndexOf(LastString, Pos1);
-                FinalString = Str1.Substring(Pos1, Pos2 - Pos1);
-                return FinalString;
+                int Pos2 = Text.IndexOf(LastString, Pos1);
+                return Text.Substring(Pos1, Pos2 - Pos1);
             }
             catch
             {
@@ -93,7 +88,7 @@ namespace GarreZo.AppCode
             // The third space-separated word of the caption becomes the edition. "Microsoft
             // Windows 10 Pro" on a 64-bit OS gives "windows-10-x64".
             string[] name = ProductName.Split(' ');
-            string result = "windows-" + name[2].ToString() + "-" + arch;
+            string result = "windows-" + name[2] + "-" + arch;
             return result;
         }
 
@@ -139,7 +134,7 @@ namespace GarreZo.AppCode
             {
                 // The exception text is returned in place of output, so callers get a string
                 // either way.
-                return exp.Message.ToString();
+                return exp.Message;
             }
 
         }
