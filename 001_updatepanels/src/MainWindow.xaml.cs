@@ -83,18 +83,18 @@ namespace updatepanels
 
             var p = currentpath + "Updates\\" + fileName;
             string[] filePaths = Directory.GetFiles(currentpath + "Updates\\");
-            foreach (string fI in filePaths)
+            foreach (string updateFile in filePaths)
             {
-                File.Delete(fI);
+                File.Delete(updateFile);
             }
             using (WebClient webClient = new WebClient())
             {
                 webClient.DownloadFile(url, p);
             }
             DirectoryInfo dinfo = new DirectoryInfo(currentpath);
-            string[] Drectories = Directory.GetDirectories(currentpath + "Updates\\");
+            string[] updateFolders = Directory.GetDirectories(currentpath + "Updates\\");
             //for Delete Folder
-            foreach (string strDr in Drectories)
+            foreach (string strDr in updateFolders)
             {
                 Directory.Delete(strDr, true);
             }
@@ -117,8 +117,8 @@ namespace updatepanels
             // The installed files are deleted only once the package is unpacked, so a package
             // that can't be unpacked leaves the installation as it was.
             //forDelete Files
-            FileInfo[] Rfiles = dinfo.GetFiles();
-            foreach (FileInfo file in Rfiles)
+            FileInfo[] installedFiles = dinfo.GetFiles();
+            foreach (FileInfo file in installedFiles)
             {
                 if(file.Name.Trim() != "updatepanels.exe" && file.Name.Trim() != "updatepanels.exe.config" && file.Name.Trim() != "updatepanels.pdb" && file.Name.Trim() != "Activation.xml" && file.Name.Trim() != "System.IO.Compression.ZipFile.dll" && file.Name.Trim() != "OSVersionInfo.dll" && file.Name.Trim() != "AWSSDK.Core.dll" && file.Name.Trim() != "Crc32C.NET.dll" && file.Name.Trim() != "Crc32C.NET.xml" && file.Name.Trim() != "Scheduling.xml" && file.Name.Trim() != "System.IO.Compression.FileSystem.dll" && file.Name.Trim() != "System.Drawing.OCR.dll" && file.Name.Trim() != "AWSSDK.Core.xml" && file.Name.Trim() != "AWSSDK.Core.dll" && file.Name.Trim() != "System.Drawing.OCR.dll" && file.Name.Trim() != "System.Drawing.Primitives.dll" && file.Name.Trim() != "System.IO.Compression.dll" && file.Name.Trim() != "System.Shim.dll" && file.Name.Trim() != "System.Extended.xml")
                 {
@@ -129,12 +129,12 @@ namespace updatepanels
             string outputPath =  currentpath; 
             string[] filePaths1 = Directory.GetFiles(zipToUnpack);
 
-            foreach (string fI in filePaths1)
+            foreach (string updateFile in filePaths1)
             {
-                string[] strArrar1 = fI.Split(new char[] { '\\' });
-                string fir1 = strArrar1[strArrar1.Length - 1];
-                string source = zipToUnpack + fir1;
-                string dest = outputPath + fir1;
+                string[] pathParts = updateFile.Split(new char[] { '\\' });
+                string shortName = pathParts[pathParts.Length - 1];
+                string source = zipToUnpack + shortName;
+                string dest = outputPath + shortName;
                 if (File.Exists(dest))
                 {
                     continue;

@@ -76,8 +76,8 @@ namespace System.Drawing.OCR
                     if ((empty || x <= 0) && left != int.MaxValue)
                     {
                         var newWidth = right - left + 1;
-                        var newHeigth = bottom - top + 1;
-                        Rectangle subsetBounds = new Rectangle(left, top, newWidth, newHeigth);
+                        var newHeight = bottom - top + 1;
+                        Rectangle subsetBounds = new Rectangle(left, top, newWidth, newHeight);
 
                         // Bounds are relative to the binarized image; the piece is cloned once
                         // the bitmap is unlocked, as a locked bitmap can't be cloned.
@@ -292,8 +292,8 @@ namespace System.Drawing.OCR
         /// <returns>recognized symbols</returns>
         public static unsafe List<T> Recognize<T>(this Bitmap bitmap, byte threshold, List<BitmapTemplate<T>> templates, BitmapRecognizeCallback<T> callback)
         {
-            using (Bitmap reformattedBitetmap = bitmap.Reformat(PixelFormat.Format24bppRgb))
-            using (Bitmap binarizedBitmap = reformattedBitetmap.Binarizate(threshold))
+            using (Bitmap reformattedBitmap = bitmap.Reformat(PixelFormat.Format24bppRgb))
+            using (Bitmap binarizedBitmap = reformattedBitmap.Binarizate(threshold))
             {
                 Rectangle bitmapBounds = binarizedBitmap.GetBounds();
 

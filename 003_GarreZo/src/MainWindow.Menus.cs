@@ -334,7 +334,7 @@ namespace GarreZo
             XmlDocument currentXML = new XmlDocument();
             currentXML.Load(pString);
             XmlNodeList nodeCount = currentXML.SelectNodes("Record/Code");
-            if (dts.Rows.Count > 0 || nodeCount.Count > 0)
+            if (outdatedDrivers.Rows.Count > 0 || nodeCount.Count > 0)
             {
                 home.Visibility = Visibility.Hidden;
                 Update.Visibility = Visibility.Visible;

@@ -21,7 +21,7 @@ namespace GarreZo
     /// </summary>
     public partial class MainWindow : Window
     {
-        private void dispatcherTimer_Tickp(object sender, EventArgs e)
+        private void installSelectedTimer_Tick(object sender, EventArgs e)
         {
             try
             {
@@ -31,15 +31,15 @@ namespace GarreZo
                 if (count == 70)
                 {
                     dpTimer.Stop();
-                    for (int k = 0; k < dtss.Rows.Count; k++)
+                    for (int k = 0; k < selectedDrivers.Rows.Count; k++)
                     {
-                        string downdriver = dtss.Rows[k]["Device"].ToString();
-                        for (int j = 0; j < dts.Rows.Count; j++)
+                        string downdriver = selectedDrivers.Rows[k]["Device"].ToString();
+                        for (int j = 0; j < outdatedDrivers.Rows.Count; j++)
                         {
-                            string outdriver = dts.Rows[j]["Device"].ToString();
-                            string comp = dts.Rows[j]["CompatID"].ToString();
-                            String rem = dts.Rows[j]["IsVisited"].ToString();
-                            string id = dts.Rows[j]["id"].ToString();
+                            string outdriver = outdatedDrivers.Rows[j]["Device"].ToString();
+                            string comp = outdatedDrivers.Rows[j]["CompatID"].ToString();
+                            String rem = outdatedDrivers.Rows[j]["IsVisited"].ToString();
+                            string id = outdatedDrivers.Rows[j]["id"].ToString();
 
                             if (downdriver == outdriver && rem == "True")
                             {
@@ -131,8 +131,8 @@ namespace GarreZo
                                                                         string new_target = System.IO.Path.Combine(direcs4, newname);
 
 
-                                                                        System.IO.FileInfo fi5 = new System.IO.FileInfo(file);
-                                                                        fi5.MoveTo(direcs4 + "\\" + newname);
+                                                                        System.IO.FileInfo infFile = new System.IO.FileInfo(file);
+                                                                        infFile.MoveTo(direcs4 + "\\" + newname);
 
 
 
@@ -140,11 +140,11 @@ namespace GarreZo
 
                                                                         string deldestPath = "C:\\Windows\\INF\\" + newname;
 
-                                                                        DirectoryInfo direcList5 = new System.IO.DirectoryInfo("C:\\Windows\\INF\\");
+                                                                        DirectoryInfo infFolder = new System.IO.DirectoryInfo("C:\\Windows\\INF\\");
 
-                                                                        foreach (System.IO.FileInfo fil5 in direcList5.GetFiles())
+                                                                        foreach (System.IO.FileInfo infInFolder in infFolder.GetFiles())
                                                                         {
-                                                                            if (fil5.Name == "oem50.inf")
+                                                                            if (infInFolder.Name == "oem50.inf")
                                                                             {
                                                                                 System.IO.FileInfo delfile = new System.IO.FileInfo(deldestPath);
                                                                                 if (delfile.Exists)
@@ -152,8 +152,8 @@ namespace GarreZo
                                                                                     delfile.Delete();
                                                                                 }
 
-                                                                                System.IO.FileInfo fi5_ = new System.IO.FileInfo(new_target);
-                                                                                fi5_.MoveTo(deldestPath);
+                                                                                System.IO.FileInfo renamedInf = new System.IO.FileInfo(new_target);
+                                                                                renamedInf.MoveTo(deldestPath);
 
                                                                             }
 
@@ -202,12 +202,12 @@ namespace GarreZo
 
                                             xe.SelectSingleNode("Isstatus").InnerText = "1";
                                             doc.Save(path);
-                                            DataRow datarw = dts.Rows[j];
+                                            DataRow datarw = outdatedDrivers.Rows[j];
                                             if (datarw[0].ToString() == id)
                                             {
                                                 datarw[0] = string.Empty;
                                                 datarw.Delete();
-                                                dts.AcceptChanges();
+                                                outdatedDrivers.AcceptChanges();
                                                 // The next row now sits at j.
                                                 j--;
                                                 break;
@@ -273,8 +273,8 @@ namespace GarreZo
                                                                             string new_target = System.IO.Path.Combine(direcs4, newname);
 
 
-                                                                            System.IO.FileInfo fi5 = new System.IO.FileInfo(file);
-                                                                            fi5.MoveTo(direcs4 + "\\" + newname);
+                                                                            System.IO.FileInfo infFile = new System.IO.FileInfo(file);
+                                                                            infFile.MoveTo(direcs4 + "\\" + newname);
 
 
 
@@ -282,11 +282,11 @@ namespace GarreZo
 
                                                                             string deldestPath = "C:\\Windows\\INF\\" + newname;
 
-                                                                            DirectoryInfo direcList5 = new System.IO.DirectoryInfo("C:\\Windows\\INF\\");
+                                                                            DirectoryInfo infFolder = new System.IO.DirectoryInfo("C:\\Windows\\INF\\");
 
-                                                                            foreach (System.IO.FileInfo fil5 in direcList5.GetFiles())
+                                                                            foreach (System.IO.FileInfo infInFolder in infFolder.GetFiles())
                                                                             {
-                                                                                if (fil5.Name == "oem50.inf")
+                                                                                if (infInFolder.Name == "oem50.inf")
                                                                                 {
                                                                                     System.IO.FileInfo delfile = new System.IO.FileInfo(deldestPath);
                                                                                     if (delfile.Exists)
@@ -294,8 +294,8 @@ namespace GarreZo
                                                                                         delfile.Delete();
                                                                                     }
 
-                                                                                    System.IO.FileInfo fi5_ = new System.IO.FileInfo(new_target);
-                                                                                    fi5_.MoveTo(deldestPath);
+                                                                                    System.IO.FileInfo renamedInf = new System.IO.FileInfo(new_target);
+                                                                                    renamedInf.MoveTo(deldestPath);
 
                                                                                 }
 
@@ -336,12 +336,12 @@ namespace GarreZo
 
 
 
-                                                DataRow datarw = dts.Rows[j];
+                                                DataRow datarw = outdatedDrivers.Rows[j];
                                                 if (datarw[0].ToString() == id)
                                                 {
                                                     datarw[0] = string.Empty;
                                                     datarw.Delete();
-                                                    dts.AcceptChanges();
+                                                    outdatedDrivers.AcceptChanges();
                                                     // The next row now sits at j.
                                                     j--;
                                                     break;
@@ -440,7 +440,7 @@ namespace GarreZo
                         scan();
                         filename.Text = "UpToDate (" + Convert.ToString(Convert.ToInt32(total) - Convert.ToInt32(detect)) + ")";
 
-                        int DS = dts.Rows.Count;
+                        int DS = outdatedDrivers.Rows.Count;
 
                         if (Convert.ToInt32(detect) > 0 && DS > 0)
                         {
@@ -593,41 +593,41 @@ namespace GarreZo
 
             try
             {
-                if (dtss.Columns.Count < 1)
+                if (selectedDrivers.Columns.Count < 1)
                 {
-                    dtss.Columns.Add("id", typeof(string));
-                    dtss.Columns.Add("name", typeof(string));
-                    dtss.Columns.Add("Device", typeof(string));
-                    dtss.Columns.Add("Deviceid", typeof(string));
-                    dtss.Columns.Add("DriveDate", typeof(string));
-                    dtss.Columns.Add("DriverVersions", typeof(string));
-                    dtss.Columns.Add("Currentdate", typeof(string));
-                    dtss.Columns.Add("image", typeof(string));
-                    dtss.Columns.Add("status", typeof(string));
-                    dtss.Columns.Add("IsVisited", typeof(string));
-                    dtss.Columns.Add("CompatID", typeof(string));
-                    dtss.Columns.Add("Zipname", typeof(string));
-                    dtss.Columns.Add("DriverProviderName", typeof(string));
+                    selectedDrivers.Columns.Add("id", typeof(string));
+                    selectedDrivers.Columns.Add("name", typeof(string));
+                    selectedDrivers.Columns.Add("Device", typeof(string));
+                    selectedDrivers.Columns.Add("Deviceid", typeof(string));
+                    selectedDrivers.Columns.Add("DriveDate", typeof(string));
+                    selectedDrivers.Columns.Add("DriverVersions", typeof(string));
+                    selectedDrivers.Columns.Add("Currentdate", typeof(string));
+                    selectedDrivers.Columns.Add("image", typeof(string));
+                    selectedDrivers.Columns.Add("status", typeof(string));
+                    selectedDrivers.Columns.Add("IsVisited", typeof(string));
+                    selectedDrivers.Columns.Add("CompatID", typeof(string));
+                    selectedDrivers.Columns.Add("Zipname", typeof(string));
+                    selectedDrivers.Columns.Add("DriverProviderName", typeof(string));
                 }
-                dtss.Clear();
+                selectedDrivers.Clear();
 
-                if (dts.Columns.Count < 1)
+                if (outdatedDrivers.Columns.Count < 1)
                 {
-                    dts.Columns.Add("id", typeof(string));
-                    dts.Columns.Add("name", typeof(string));
-                    dts.Columns.Add("Device", typeof(string));
-                    dts.Columns.Add("Deviceid", typeof(string));
-                    dts.Columns.Add("DriveDate", typeof(string));
-                    dts.Columns.Add("DriverVersions", typeof(string));
-                    dts.Columns.Add("Currentdate", typeof(string));
-                    dts.Columns.Add("image", typeof(string));
-                    dts.Columns.Add("status", typeof(string));
-                    dts.Columns.Add("IsVisited", typeof(string));
-                    dts.Columns.Add("CompatID", typeof(string));
-                    dts.Columns.Add("Zipname", typeof(string));
-                    dts.Columns.Add("DriverProviderName", typeof(string));
+                    outdatedDrivers.Columns.Add("id", typeof(string));
+                    outdatedDrivers.Columns.Add("name", typeof(string));
+                    outdatedDrivers.Columns.Add("Device", typeof(string));
+                    outdatedDrivers.Columns.Add("Deviceid", typeof(string));
+                    outdatedDrivers.Columns.Add("DriveDate", typeof(string));
+                    outdatedDrivers.Columns.Add("DriverVersions", typeof(string));
+                    outdatedDrivers.Columns.Add("Currentdate", typeof(string));
+                    outdatedDrivers.Columns.Add("image", typeof(string));
+                    outdatedDrivers.Columns.Add("status", typeof(string));
+                    outdatedDrivers.Columns.Add("IsVisited", typeof(string));
+                    outdatedDrivers.Columns.Add("CompatID", typeof(string));
+                    outdatedDrivers.Columns.Add("Zipname", typeof(string));
+                    outdatedDrivers.Columns.Add("DriverProviderName", typeof(string));
                 }
-                dts.Clear();
+                outdatedDrivers.Clear();
                 List<Notupdatedlist> list = new List<Notupdatedlist>();
                 List<fileList> List1 = new List<fileList>();
                 List1.Clear();
@@ -795,7 +795,7 @@ namespace GarreZo
 
 
 
-                        o = 0;
+                        updateFound = 0;
                         string path3 = AppDomain.CurrentDomain.BaseDirectory + "Drivers\\Upgradexmlinfo.xml";
                         XmlDocument doc1 = new XmlDocument();
                         doc1.Load(path3);
@@ -814,28 +814,28 @@ namespace GarreZo
                                 // Compared part by part as numbers, so 1.10 is below 2.0; a version with letters is not newer.
                                 if (AppCode.Tools.CompareVersion(DriverVersions, version) && Isstatus == "0")
                                 {
-                                    o = 1;
+                                    updateFound = 1;
                                     Notupdatedlist pc = new Notupdatedlist() { name = name, Device = Device, Deviceid = Deviceid, DriveDate = DriveDate, DriverVersions = DriverVersions, Currentdate = Currentdate, image = image };
                                     list.Add(pc);
 
-                                    if (dts.Rows.Count == 0)
+                                    if (outdatedDrivers.Rows.Count == 0)
                                     {
                                         bool userSelected = false;
 
-                                        dts.Rows.Add("1", name, Device, Deviceid, DriveDate, DriverVersions, Currentdate, image, status, userSelected, CompatID, uppgradeZip, providerName);
+                                        outdatedDrivers.Rows.Add("1", name, Device, Deviceid, DriveDate, DriverVersions, Currentdate, image, status, userSelected, CompatID, uppgradeZip, providerName);
                                     }
                                     else
                                     {
                                         bool userSelected = false;
-                                        int maxDocId = dts.AsEnumerable().Max(row => Convert.ToInt32(row["id"]));
+                                        int maxDocId = outdatedDrivers.AsEnumerable().Max(row => Convert.ToInt32(row["id"]));
                                         int newDocId = maxDocId + 1;
-                                        dts.Rows.Add(Convert.ToString(newDocId), name, Device, Deviceid, DriveDate, DriverVersions, Currentdate, image, status, userSelected, CompatID, uppgradeZip, providerName);
+                                        outdatedDrivers.Rows.Add(Convert.ToString(newDocId), name, Device, Deviceid, DriveDate, DriverVersions, Currentdate, image, status, userSelected, CompatID, uppgradeZip, providerName);
                                     }
 
                                 }
                             }
                         }
-                        if (o == 0)
+                        if (updateFound == 0)
                         {
 
                             if (name != "Storage volumes" && name != "Storage volume shadow copies")
@@ -869,7 +869,7 @@ namespace GarreZo
 
 
                 selected = "0";
-                detect = Convert.ToString(dts.Rows.Count);
+                detect = Convert.ToString(outdatedDrivers.Rows.Count);
                 total = Convert.ToString(List1.Count);
                 chkOutdate.IsChecked = false;
                 filename.Text = "UpToDate (" + Convert.ToString(Convert.ToInt32(total) - Convert.ToInt32(detect)) + ")";
@@ -877,7 +877,7 @@ namespace GarreZo
 
 
 
-                ListviewFileList.ItemsSource = dts.DefaultView;
+                ListviewFileList.ItemsSource = outdatedDrivers.DefaultView;
 
                 ListviewFileList2.ItemsSource = List1;
 
@@ -1040,8 +1040,8 @@ namespace GarreZo
 
                         if (breakcompatID != "")
                         {
-                            R = breakcompatID.Replace(@"\", "%5C").Replace("  ", " ");
-                            compatIDval = R.Replace("&", "%26").Replace("  ", " ");
+                            escapedCompatID = breakcompatID.Replace(@"\", "%5C").Replace("  ", " ");
+                            compatIDval = escapedCompatID.Replace("&", "%26").Replace("  ", " ");
 
                             using (WebClient client = new WebClient())
                             {
@@ -1056,16 +1056,16 @@ namespace GarreZo
                                     continue;
                                 }
 
-                                string1 = htmlCode;
+                                pageHtml = htmlCode;
                                 Linkstart = @"https://dl.drp.su/driverpacks/repack/";
                                 Linkend = @"drp.zip";
-                                start = string1.IndexOf(Linkstart) + Linkstart.Length;
-                                end = string1.IndexOf(Linkend, start);
+                                start = pageHtml.IndexOf(Linkstart) + Linkstart.Length;
+                                end = pageHtml.IndexOf(Linkend, start);
                                 if (start >= Linkstart.Length && end >= 0)
                                 {
-                                    string2 = string1.Substring(start, end - start);
-                                    q = Linkstart + string2 + Linkend;
-                                    version = q.Substring(q.LastIndexOf('/'));
+                                    linkPath = pageHtml.Substring(start, end - start);
+                                    driverLink = Linkstart + linkPath + Linkend;
+                                    version = driverLink.Substring(driverLink.LastIndexOf('/'));
 
                                     string[] b = version.Split('/');
 
@@ -1075,10 +1075,10 @@ namespace GarreZo
                                     {
                                         paths = AppDomain.CurrentDomain.BaseDirectory + "Drivers\\" + Zipname;
 
-                                        t = q.Replace(version, "").Replace("  ", " ");
-                                        y = t.Substring(t.LastIndexOf('/') + 1);
-                                        Mversion = RemoveSpecialChars(y);
-                                        upgradexmldata(Device, CompatID, q, Zipname, Mversion, InfName);
+                                        linkFolder = driverLink.Replace(version, "").Replace("  ", " ");
+                                        versionFolder = linkFolder.Substring(linkFolder.LastIndexOf('/') + 1);
+                                        Mversion = RemoveSpecialChars(versionFolder);
+                                        upgradexmldata(Device, CompatID, driverLink, Zipname, Mversion, InfName);
                                     }
                                 }
 

@@ -73,27 +73,27 @@ namespace GarreZo
                                 ErrorDesc(ex);
                                 continue;
                             }
-                            string1 = htmlCode;
+                            pageHtml = htmlCode;
 
                             Linkstart = "https://dl.drp.su/driverpacks/repack/";
 
                             Linkend = "drp.zip";
-                            start = string1.IndexOf(Linkstart) + Linkstart.Length;
-                            end = string1.IndexOf(Linkend, start);
+                            start = pageHtml.IndexOf(Linkstart) + Linkstart.Length;
+                            end = pageHtml.IndexOf(Linkend, start);
                             if (start >= Linkstart.Length && end >= 0)
                             {
-                                string2 = string1.Substring(start, end - start);
-                                q = Linkstart + string2 + Linkend;
-                                version = q.Substring(q.LastIndexOf('/'));
+                                linkPath = pageHtml.Substring(start, end - start);
+                                driverLink = Linkstart + linkPath + Linkend;
+                                version = driverLink.Substring(driverLink.LastIndexOf('/'));
                                 string[] words = version.Split('/');
                                 Zipname = System.IO.Path.GetFileName(words[1]);
                                 paths = System.AppDomain.CurrentDomain.BaseDirectory + "Drivers\\" + Zipname + "";
 
 
-                                t = q.Replace(version, "").Replace("  ", " ");
-                                y = t.Substring(t.LastIndexOf('/') + 1);
-                                Mversion = RemoveSpecialChars(y);
-                                upgradexmldata(nameDevice, Compat, q, Zipname, Mversion, InfName);
+                                linkFolder = driverLink.Replace(version, "").Replace("  ", " ");
+                                versionFolder = linkFolder.Substring(linkFolder.LastIndexOf('/') + 1);
+                                Mversion = RemoveSpecialChars(versionFolder);
+                                upgradexmldata(nameDevice, Compat, driverLink, Zipname, Mversion, InfName);
                             }
                         }
                     }

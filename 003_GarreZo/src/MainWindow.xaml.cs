@@ -26,9 +26,9 @@ namespace GarreZo
         private SqlConnection con =
             new SqlConnection(
                 System.Configuration.ConfigurationManager.ConnectionStrings["CRM"].ConnectionString);
-        private DataTable dts = new DataTable();
-        private DataTable dtss = new DataTable();
-        private int countss = 0;
+        private DataTable outdatedDrivers = new DataTable();
+        private DataTable selectedDrivers = new DataTable();
+        private int installSingleCount = 0;
         private string total;
         private DispatcherTimer dpTimer;
         private DriverInfo DI = null;
@@ -154,7 +154,7 @@ namespace GarreZo
 
         private void Rightupdates_Click(object sender, RoutedEventArgs e)
         {
-            if (dtss.Rows.Count > 0)
+            if (selectedDrivers.Rows.Count > 0)
             {
                 this.txtpercent1.Visibility = Visibility.Visible;
                 this.PBar1.Visibility = Visibility.Visible;
@@ -169,7 +169,7 @@ namespace GarreZo
                     this.dpTimer.Stop();
                 }
                 this.dpTimer = new DispatcherTimer();
-                this.dpTimer.Tick += this.dispatcherTimer_Tickp;
+                this.dpTimer.Tick += this.installSelectedTimer_Tick;
                 this.dpTimer.Interval = TimeSpan.FromMilliseconds(100);
                 this.dpTimer.Start();
             }
@@ -185,18 +185,18 @@ namespace GarreZo
             {
                 if (this.chkOutdate.IsChecked == true)
                 {
-                    for (int i = 0; i < dts.Rows.Count; i++)
+                    for (int i = 0; i < outdatedDrivers.Rows.Count; i++)
                     {
                         checkregistery();
                         if (IsReg == 1)
                         {
-                            dts.Rows[i]["IsVisited"] = "True";
+                            outdatedDrivers.Rows[i]["IsVisited"] = "True";
                         }
                         else
                         {
                             if (i < 3)
                             {
-                                dts.Rows[i]["IsVisited"] = "True";
+                                outdatedDrivers.Rows[i]["IsVisited"] = "True";
                             }
                             else
                             {
@@ -210,9 +210,9 @@ namespace GarreZo
                 }
                 else
                 {
-                    for (int i = 0; i < dts.Rows.Count; i++)
+                    for (int i = 0; i < outdatedDrivers.Rows.Count; i++)
                     {
-                        dts.Rows[i]["IsVisited"] = "False";
+                        outdatedDrivers.Rows[i]["IsVisited"] = "False";
 
                     }
                 }
@@ -251,22 +251,22 @@ namespace GarreZo
                 if (isChecked)
                 {
 
-                    if (dtss.Rows.Count < 3)
+                    if (selectedDrivers.Rows.Count < 3)
                     {
 
-                        for (int i = 0; i < dts.Rows.Count; i++)
+                        for (int i = 0; i < outdatedDrivers.Rows.Count; i++)
                         {
-                            if (subjData1 == dts.Rows[i]["id"].ToString())
+                            if (subjData1 == outdatedDrivers.Rows[i]["id"].ToString())
                             {
-                                string Listonline1 = dts.Rows[i]["id"].ToString();
-                                string Listonline2 = dts.Rows[i]["name"].ToString();
-                                string Listonline3 = dts.Rows[i]["Device"].ToString();
-                                string Listonline4 = dts.Rows[i]["Deviceid"].ToString();
-                                string Listonline5 = dts.Rows[i]["Deviceid"].ToString();
-                                string Listonline6 = dts.Rows[i]["DriverVersions"].ToString();
-                                string Listonline7 = dts.Rows[i]["Currentdate"].ToString();
-                                string listonline8 = dts.Rows[i]["CompatID"].ToString();
-                                dtss.Rows.Add(Listonline1, Listonline2, Listonline3, Listonline4, Listonline5, Listonline6, Listonline7, "", "", "true", listonline8);
+                                string Listonline1 = outdatedDrivers.Rows[i]["id"].ToString();
+                                string Listonline2 = outdatedDrivers.Rows[i]["name"].ToString();
+                                string Listonline3 = outdatedDrivers.Rows[i]["Device"].ToString();
+                                string Listonline4 = outdatedDrivers.Rows[i]["Deviceid"].ToString();
+                                string Listonline5 = outdatedDrivers.Rows[i]["Deviceid"].ToString();
+                                string Listonline6 = outdatedDrivers.Rows[i]["DriverVersions"].ToString();
+                                string Listonline7 = outdatedDrivers.Rows[i]["Currentdate"].ToString();
+                                string listonline8 = outdatedDrivers.Rows[i]["CompatID"].ToString();
+                                selectedDrivers.Rows.Add(Listonline1, Listonline2, Listonline3, Listonline4, Listonline5, Listonline6, Listonline7, "", "", "true", listonline8);
                             }
                         }
                     }
@@ -275,29 +275,29 @@ namespace GarreZo
                         checkregistery();
                         if (IsReg == 1)
                         {
-                            for (int i = 0; i < dts.Rows.Count; i++)
+                            for (int i = 0; i < outdatedDrivers.Rows.Count; i++)
                             {
-                                if (subjData1 == dts.Rows[i]["id"].ToString())
+                                if (subjData1 == outdatedDrivers.Rows[i]["id"].ToString())
                                 {
-                                    string Listonline1 = dts.Rows[i]["id"].ToString();
-                                    string Listonline2 = dts.Rows[i]["name"].ToString();
-                                    string Listonline3 = dts.Rows[i]["Device"].ToString();
-                                    string Listonline4 = dts.Rows[i]["Deviceid"].ToString();
-                                    string Listonline5 = dts.Rows[i]["Deviceid"].ToString();
-                                    string Listonline6 = dts.Rows[i]["DriverVersions"].ToString();
-                                    string Listonline7 = dts.Rows[i]["Currentdate"].ToString();
-                                    string listonline8 = dts.Rows[i]["CompatID"].ToString();
-                                    dtss.Rows.Add(Listonline1, Listonline2, Listonline3, Listonline4, Listonline5, Listonline6, Listonline7, "", "", "true", listonline8);
+                                    string Listonline1 = outdatedDrivers.Rows[i]["id"].ToString();
+                                    string Listonline2 = outdatedDrivers.Rows[i]["name"].ToString();
+                                    string Listonline3 = outdatedDrivers.Rows[i]["Device"].ToString();
+                                    string Listonline4 = outdatedDrivers.Rows[i]["Deviceid"].ToString();
+                                    string Listonline5 = outdatedDrivers.Rows[i]["Deviceid"].ToString();
+                                    string Listonline6 = outdatedDrivers.Rows[i]["DriverVersions"].ToString();
+                                    string Listonline7 = outdatedDrivers.Rows[i]["Currentdate"].ToString();
+                                    string listonline8 = outdatedDrivers.Rows[i]["CompatID"].ToString();
+                                    selectedDrivers.Rows.Add(Listonline1, Listonline2, Listonline3, Listonline4, Listonline5, Listonline6, Listonline7, "", "", "true", listonline8);
                                 }
                             }
                         }
                         else
                         {
-                            for (int i = 0; i < dts.Rows.Count; i++)
+                            for (int i = 0; i < outdatedDrivers.Rows.Count; i++)
                             {
-                                if (subjData1 == dts.Rows[i]["id"].ToString())
+                                if (subjData1 == outdatedDrivers.Rows[i]["id"].ToString())
                                 {
-                                    dts.Rows[i]["IsVisited"] = "false";
+                                    outdatedDrivers.Rows[i]["IsVisited"] = "false";
                                 }
                             }
 
@@ -327,14 +327,14 @@ namespace GarreZo
                 CheckBox chk = sender as CheckBox;
                 String subjData1 = chk.Content.ToString();
 
-                for (int i = 0; i < dtss.Rows.Count; i++)
+                for (int i = 0; i < selectedDrivers.Rows.Count; i++)
                 {
-                    DataRow dr = dtss.Rows[i];
+                    DataRow dr = selectedDrivers.Rows[i];
                     if (dr[0].ToString() == subjData1)
                     {
                         dr[0] = String.Empty;
                         dr.Delete();
-                        dtss.AcceptChanges();
+                        selectedDrivers.AcceptChanges();
                         chkOutdate.IsChecked = false;
                     }
                 }
@@ -345,21 +345,21 @@ namespace GarreZo
             }
         }
 
-        private string v;
+        private string updateId;
         private int rid;
 
         private void btnUpdates_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             TextBlock chk = sender as TextBlock;
-            this.v = chk.Uid;
-            this.rid = Convert.ToInt32(v);
+            this.updateId = chk.Uid;
+            this.rid = Convert.ToInt32(updateId);
             this.PBar1.Visibility = Visibility.Visible;
             this.txtpercent1.Visibility = Visibility.Visible;
             this.h1.Visibility = Visibility.Hidden;
             this.h2.Visibility = Visibility.Hidden;
             this.h3.Visibility = Visibility.Hidden;
 
-            this.countss = 0;
+            this.installSingleCount = 0;
 
             // A click while a timer runs replaces it, so the old one is stopped first.
             if (this.dpTimer != null)
@@ -367,33 +367,33 @@ namespace GarreZo
                 this.dpTimer.Stop();
             }
             this.dpTimer = new DispatcherTimer();
-            this.dpTimer.Tick += this.dispatcherTimer_Tickss;
+            this.dpTimer.Tick += this.installSingleTimer_Tick;
             this.dpTimer.Interval = TimeSpan.FromMilliseconds(100);
 
             this.dpTimer.Start();
         }
 
-        private void dispatcherTimer_Tickss(object sender, EventArgs e)
+        private void installSingleTimer_Tick(object sender, EventArgs e)
         {
             try
             {
-                this.countss = this.countss + 1;
-                this.PBar1.Value = countss;
-                this.txtpercent1.Text = "Installing:(" + System.Convert.ToString(this.countss) + "%)";
+                this.installSingleCount = this.installSingleCount + 1;
+                this.PBar1.Value = installSingleCount;
+                this.txtpercent1.Text = "Installing:(" + System.Convert.ToString(this.installSingleCount) + "%)";
 
-                if (this.countss == 100)
+                if (this.installSingleCount == 100)
                 {
                     this.dpTimer.Stop();
 
-                    for (int i = 0; i < dts.Rows.Count; i++)
+                    for (int i = 0; i < outdatedDrivers.Rows.Count; i++)
                     {
 
-                        string sid = dts.Rows[i]["id"].ToString();
+                        string sid = outdatedDrivers.Rows[i]["id"].ToString();
 
-                        if (v == dts.Rows[i]["id"].ToString())
+                        if (updateId == outdatedDrivers.Rows[i]["id"].ToString())
                         {
-                            string Device = dts.Rows[i]["Device"].ToString();
-                            string CompatID = dts.Rows[i]["CompatID"].ToString();
+                            string Device = outdatedDrivers.Rows[i]["Device"].ToString();
+                            string CompatID = outdatedDrivers.Rows[i]["CompatID"].ToString();
 
 
                             string Configpath1 = (AppDomain.CurrentDomain.BaseDirectory + "Drivers\\Upgradexmlinfo.xml");
@@ -519,12 +519,12 @@ namespace GarreZo
 
                                         doc1.Save(Configpath1);
 
-                                        DataRow dr = dts.Rows[i];
+                                        DataRow dr = outdatedDrivers.Rows[i];
                                         if (dr[0].ToString() == sid)
                                         {
                                             dr[0] = String.Empty;
                                             dr.Delete();
-                                            dts.AcceptChanges();
+                                            outdatedDrivers.AcceptChanges();
                                         }
                                     }
                                     else
@@ -611,12 +611,12 @@ namespace GarreZo
 
                                             doc1.Save(Configpath1);
 
-                                            DataRow dr = dts.Rows[i];
+                                            DataRow dr = outdatedDrivers.Rows[i];
                                             if (dr[0].ToString() == sid)
                                             {
                                                 dr[0] = String.Empty;
                                                 dr.Delete();
-                                                dts.AcceptChanges();
+                                                outdatedDrivers.AcceptChanges();
                                             }
                                         }
                                         else
@@ -651,9 +651,9 @@ namespace GarreZo
                             Process.Start("shutdown", "/r /t 0");
                         }
                     }
-                    this.countss = 0;
-                    this.PBar1.Value = countss;
-                    this.txtpercent1.Text = "Installing:(" + System.Convert.ToString(this.countss) + "%)";
+                    this.installSingleCount = 0;
+                    this.PBar1.Value = installSingleCount;
+                    this.txtpercent1.Text = "Installing:(" + System.Convert.ToString(this.installSingleCount) + "%)";
                     this.txtpercent1.Visibility = Visibility.Hidden;
                     this.PBar1.Visibility = Visibility.Hidden;
                     this.chk11.Visibility = Visibility.Hidden;
@@ -671,8 +671,8 @@ namespace GarreZo
 
                     if (root.Count < 1)
                     {
-                        string oo = Message.ShowBox("_blank");
-                        if (oo == "1")
+                        string result = Message.ShowBox("_blank");
+                        if (result == "1")
                         {
                             Update.Visibility = Visibility.Visible;
                             home.Visibility = Visibility.Hidden;
@@ -682,7 +682,7 @@ namespace GarreZo
                     {
                         scan();
                         filename.Text = "UpToDate" + " " + "(" + Convert.ToString(Convert.ToInt32(total) - Convert.ToInt32(detect)) + ")";
-                        int dtscount = dts.Rows.Count;
+                        int dtscount = outdatedDrivers.Rows.Count;
                         if ((Convert.ToInt32(detect) > 0) && (dtscount > 0))
                         {
                             h1.Text = "You have";
@@ -715,20 +715,20 @@ namespace GarreZo
             }
         }
         private string breakcompatID = "";
-        private string string2 = "";
-        private string q = "";
+        private string linkPath = "";
+        private string driverLink = "";
         private string version = "";
         private string Zipname = "";
         private string paths = "";
-        string t = "";
-        string y = "";
+        string linkFolder = "";
+        string versionFolder = "";
         private string Mversion = "";
         private string htmlCode = "";
-        private string string1 = "";
+        private string pageHtml = "";
         private string Linkstart = "";
         private string Linkend = "";
         private int start = 0, end = 0;
-        private string R = "";
+        private string escapedCompatID = "";
         private string compatIDval = "";
         private string InfName = "";
 
@@ -737,7 +737,7 @@ namespace GarreZo
         private string LDeviceid;
         private string LDevicedate;
         private string Ldriverversion;
-        private int Lcn;
+        private int versionIndex;
         private string Lnewversion;
         private string LCurrentversion;
         private string LCurrentdates;
@@ -748,7 +748,7 @@ namespace GarreZo
         private string detect;
         private string CompatID;
         private string DriverVersions;
-        private int o;
+        private int updateFound;
         private string uppgradeZip;
         private string providerName;
         private string os;
@@ -761,24 +761,24 @@ namespace GarreZo
                 Image chk = sender as Image;
                 String v = chk.Uid;
                 int rid = Convert.ToInt32(v);
-                for (int i = 0; i < dts.Rows.Count; i++)
+                for (int i = 0; i < outdatedDrivers.Rows.Count; i++)
                 {
-                    if (v == dts.Rows[i]["id"].ToString())
+                    if (v == outdatedDrivers.Rows[i]["id"].ToString())
                     {
-                        Lname = dts.Rows[i]["name"].ToString();
-                        LDevice = dts.Rows[i]["Device"].ToString();
-                        LDeviceid = dts.Rows[i]["Deviceid"].ToString();
-                        string[] LDevicedates1 = dts.Rows[i]["DriveDate"].ToString().Split(':');
+                        Lname = outdatedDrivers.Rows[i]["name"].ToString();
+                        LDevice = outdatedDrivers.Rows[i]["Device"].ToString();
+                        LDeviceid = outdatedDrivers.Rows[i]["Deviceid"].ToString();
+                        string[] LDevicedates1 = outdatedDrivers.Rows[i]["DriveDate"].ToString().Split(':');
                         LDevicedate = LDevicedates1[1];
-                        Ldriverversion = dts.Rows[i]["DriverVersions"].ToString();
-                        string[] neww = dts.Rows[i]["Zipname"].ToString().Split('-');
-                        Lcn = neww.Length - 2;
-                        Lnewversion = RemoveSpecialChars(neww[Lcn]);
+                        Ldriverversion = outdatedDrivers.Rows[i]["DriverVersions"].ToString();
+                        string[] zipNameParts = outdatedDrivers.Rows[i]["Zipname"].ToString().Split('-');
+                        versionIndex = zipNameParts.Length - 2;
+                        Lnewversion = RemoveSpecialChars(zipNameParts[versionIndex]);
                         LCurrentversion = Lnewversion;
-                        string[] Currentdate1 = dts.Rows[i]["Currentdate"].ToString().Split(':');
+                        string[] Currentdate1 = outdatedDrivers.Rows[i]["Currentdate"].ToString().Split(':');
                         string[] Currentdate2 = Currentdate1[1].Split(' ');
                         LCurrentdates = Currentdate2[1];
-                        Lpublisher = dts.Rows[i]["DriverProviderName"].ToString();
+                        Lpublisher = outdatedDrivers.Rows[i]["DriverProviderName"].ToString();
                     }
                 }
                 if (ln == null)

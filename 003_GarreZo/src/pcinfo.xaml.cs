@@ -52,9 +52,9 @@ namespace GarreZo
             try
             {
                 Getwindowinfo();
-                GetOSinfo();
                 GetProcessor();
-                GetGrophics();
+                GetRam();
+                GetGraphics();
                 hdd();
                 txtpcname.Text = Environment.MachineName;
                 txtwindow.Text = Wininfo;
@@ -123,7 +123,7 @@ namespace GarreZo
         /// Collects the Name of every Win32_Processor, one per line, with a trailing newline
         /// included.
         /// </summary>
-        public void GetOSinfo()
+        public void GetProcessor()
         {
             try
             {
@@ -132,15 +132,15 @@ namespace GarreZo
                 ManagementObjectCollection info = search.Get();
 
 
-                StringBuilder OSInformation = new StringBuilder();
+                StringBuilder names = new StringBuilder();
 
 
                 foreach (ManagementObject obj in info)
                 {
-                    OSInformation.AppendLine(string.Format((string)obj["Name"]));
+                    names.AppendLine(string.Format((string)obj["Name"]));
                 }
 
-                CPU = OSInformation.ToString();
+                CPU = names.ToString();
             }
             catch (Exception ex)
             {
@@ -148,7 +148,7 @@ namespace GarreZo
             }
         }
 
-        private void GetProcessor()
+        private void GetRam()
         {
             try
             {
@@ -179,7 +179,7 @@ namespace GarreZo
             }
         }
 
-        private void GetGrophics()
+        private void GetGraphics()
         {
             try
             {
@@ -187,13 +187,13 @@ namespace GarreZo
                 ManagementObjectSearcher search = new ManagementObjectSearcher(query);
                 ManagementObjectCollection info = search.Get();
 
-                StringBuilder OSInformation = new StringBuilder();
+                StringBuilder names = new StringBuilder();
 
                 foreach (ManagementObject obj in info)
                 {
-                    OSInformation.AppendLine(string.Format((string)obj["Name"]));
+                    names.AppendLine(string.Format((string)obj["Name"]));
                 }
-                Graphics = OSInformation.ToString();
+                Graphics = names.ToString();
             }
             catch (Exception ex)
             {

@@ -159,12 +159,12 @@ namespace GarreZo
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
             doc.Load(Path);
-            XmlNode Productname = doc.CreateElement("Code");
-            XmlNode date = doc.CreateElement("Error");
+            XmlNode code = doc.CreateElement("Code");
+            XmlNode error = doc.CreateElement("Error");
 
-            date.InnerText = Convert.ToString(msg);
-            Productname.AppendChild(date);
-            doc.DocumentElement.AppendChild(Productname);
+            error.InnerText = Convert.ToString(msg);
+            code.AppendChild(error);
+            doc.DocumentElement.AppendChild(code);
             doc.Save(Path);
         }
         #endregion

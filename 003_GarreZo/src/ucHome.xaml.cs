@@ -111,10 +111,10 @@ namespace GarreZo
                         // The one document is reused; LoadHtml replaces its content for each
                         // device.
                         doc.LoadHtml(htmlString);
-                        HtmlNode DownloLink = doc.DocumentNode.SelectSingleNode("//div[@class='SeoFooter__download-link']/a");
+                        HtmlNode DownloadLink = doc.DocumentNode.SelectSingleNode("//div[@class='SeoFooter__download-link']/a");
                         // A device counts as having an update only when the helper's output
                         // contains a download link.
-                        if (DownloLink != null)
+                        if (DownloadLink != null)
                         {
                             UpdateDriversModel uModel = new UpdateDriversModel();
                             uModel.Device = item.Device;
@@ -124,7 +124,7 @@ namespace GarreZo
                             uModel.UpdateDate = item.UpdateDate;
                             uModel.Description = item.Description;
                             uModel.Location = item.Location;
-                            uModel.DownloadId = DownloLink.Attributes["href"].Value;
+                            uModel.DownloadId = DownloadLink.Attributes["href"].Value;
                             HtmlNode Version = doc.DocumentNode.SelectSingleNode("//div[@class='DriverCard__caption']/div/div/div");
                             if (Version != null)
                             {
