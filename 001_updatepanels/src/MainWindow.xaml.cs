@@ -110,10 +110,8 @@ namespace updatepanels
             }
             doc.Save(filePath);
 
-            var extractPath = AppDomain.CurrentDomain.BaseDirectory;
-            string zipPath = p;
             var zipToUnpack = AppDomain.CurrentDomain.BaseDirectory + "Updates\\";
-            System.IO.Compression.ZipFile.ExtractToDirectory(zipPath, zipToUnpack);
+            System.IO.Compression.ZipFile.ExtractToDirectory(p, zipToUnpack);
             // The installed files are deleted only once the package is unpacked, so a package
             // that can't be unpacked leaves the installation as it was.
             //forDelete Files
@@ -148,7 +146,6 @@ namespace updatepanels
             startInfo.FileName = AppDomain.CurrentDomain.BaseDirectory + exePath;
             startInfo.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;
 
-            startInfo.Arguments = "<specify the command line arguments here if necessary>";
             Process.Start(startInfo);
 
             Environment.Exit(0);

@@ -185,7 +185,6 @@ namespace GarreZo
                 ProcessStartInfo info = new ProcessStartInfo();
                 info.FileName = Path + "updatepanels.exe";
                 info.WorkingDirectory = Path;
-                info.Arguments = "<specify the command line arguments here if necessary>";
                 Process.Start(info);
 
 
