@@ -564,7 +564,7 @@ namespace GarreZo
             {
                 dpTimer.Stop();
             }
-            dpTimer = new System.Windows.Threading.DispatcherTimer();
+            dpTimer = new DispatcherTimer();
             dpTimer.Tick += new EventHandler(dispatcherTimer_Tick);
             dpTimer.Interval = TimeSpan.FromMilliseconds(200);
             dpTimer.Start();

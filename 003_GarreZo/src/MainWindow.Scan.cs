@@ -629,8 +629,8 @@ namespace GarreZo
                 }
                 outdatedDrivers.Clear();
                 List<Notupdatedlist> list = new List<Notupdatedlist>();
-                List<fileList> List1 = new List<fileList>();
-                List1.Clear();
+                List<fileList> upToDateDrivers = new List<fileList>();
+                upToDateDrivers.Clear();
 
 
 
@@ -841,7 +841,7 @@ namespace GarreZo
                             if (name != "Storage volumes" && name != "Storage volume shadow copies")
                             {
                                 fileList pc = new fileList() { name = name, Device = Device, Deviceid = Deviceid, DriveDate = DriveDate, DriverVersions = DriverVersions, Currentdate = Currentdate, image = image, IsVisited = false, uCompatID = CompatID, upgradeZips = uppgradeZip, providerName = providerName };
-                                List1.Add(pc);
+                                upToDateDrivers.Add(pc);
                             }
                         }
 
@@ -855,7 +855,7 @@ namespace GarreZo
                         {
 
                             fileList pc = new fileList() { name = name, Device = Device, Deviceid = Deviceid, DriveDate = DriveDate, DriverVersions = DriverVersions, Currentdate = Currentdate, image = image, IsVisited = false, uCompatID = CompatID, upgradeZips = uppgradeZip, providerName = providerName };
-                            List1.Add(pc);
+                            upToDateDrivers.Add(pc);
                         }
                     }
 
@@ -870,7 +870,7 @@ namespace GarreZo
 
                 selected = "0";
                 detect = Convert.ToString(outdatedDrivers.Rows.Count);
-                total = Convert.ToString(List1.Count);
+                total = Convert.ToString(upToDateDrivers.Count);
                 chkOutdate.IsChecked = false;
                 filename.Text = "UpToDate (" + Convert.ToString(Convert.ToInt32(total) - Convert.ToInt32(detect)) + ")";
                 chkOutdate.Content = "Outdated (Total: " + detect + ", Selected: " + selected + ")";
@@ -879,7 +879,7 @@ namespace GarreZo
 
                 ListviewFileList.ItemsSource = outdatedDrivers.DefaultView;
 
-                ListviewFileList2.ItemsSource = List1;
+                ListviewFileList2.ItemsSource = upToDateDrivers;
 
 
 

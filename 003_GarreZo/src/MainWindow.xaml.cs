@@ -379,7 +379,7 @@ namespace GarreZo
             {
                 this.installSingleCount = this.installSingleCount + 1;
                 this.PBar1.Value = installSingleCount;
-                this.txtpercent1.Text = "Installing:(" + System.Convert.ToString(this.installSingleCount) + "%)";
+                this.txtpercent1.Text = "Installing:(" + Convert.ToString(this.installSingleCount) + "%)";
 
                 if (this.installSingleCount == 100)
                 {
@@ -653,7 +653,7 @@ namespace GarreZo
                     }
                     this.installSingleCount = 0;
                     this.PBar1.Value = installSingleCount;
-                    this.txtpercent1.Text = "Installing:(" + System.Convert.ToString(this.installSingleCount) + "%)";
+                    this.txtpercent1.Text = "Installing:(" + Convert.ToString(this.installSingleCount) + "%)";
                     this.txtpercent1.Visibility = Visibility.Hidden;
                     this.PBar1.Visibility = Visibility.Hidden;
                     this.chk11.Visibility = Visibility.Hidden;

@@ -22,8 +22,8 @@ namespace GarreZo
         {
             // The control must be hosted in a MainWindow; when detached from any window, GetWindow
             // returns null.
-            MainWindow window2 = (MainWindow)Window.GetWindow(this);
-            window2.GoToHome();
+            MainWindow window = (MainWindow)Window.GetWindow(this);
+            window.GoToHome();
         }
     }
 }
